@@ -1,0 +1,6 @@
+public enum AttackEffect
+{
+    NONE,
+    KNOCK_DOWN,
+    BOMB_UP
+}

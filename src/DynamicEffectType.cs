@@ -1,0 +1,8 @@
+public enum DynamicEffectType
+{
+    COIN,
+    GEM,
+    BOX,
+    PARTS,
+    HAMBURGER
+}

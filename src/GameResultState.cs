@@ -1,0 +1,6 @@
+public enum GameResultState
+{
+    EMPTY,
+    VICTORY,
+    FAILED
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace HackBase
+{
+    public class HideNode : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,7 @@
+public enum InteractAction
+{
+    FIGHT,
+    NEWDAY,
+    MISSION_COMPLETED,
+    COMPLETED_TASK
+}

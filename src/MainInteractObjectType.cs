@@ -1,0 +1,12 @@
+public enum MainInteractObjectType
+{
+    OTHER,
+    BULL,
+    PEOPLE,
+    ENEMY,
+    FIGHTBULL,
+    CAR,
+    BOMB,
+    GASBUCKET,
+    BARN
+}

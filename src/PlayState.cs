@@ -1,0 +1,5 @@
+public enum PlayState
+{
+    EMPTY,
+    PAUSE
+}

@@ -1,0 +1,6 @@
+public enum SceneState
+{
+    MENUSCENE,
+    ENDLESS,
+    STORY
+}

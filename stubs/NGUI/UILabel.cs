@@ -1,0 +1,6 @@
+// NGUI stand-in: see README.md.
+using UnityEngine;
+
+public class UILabel : UIWidget
+{
+}

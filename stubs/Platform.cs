@@ -1,0 +1,4 @@
+// Ad/analytics bridge stand-in: see README.md.
+public static class Platform
+{
+}

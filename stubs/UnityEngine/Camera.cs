@@ -1,0 +1,7 @@
+// Unity engine stand-in: see README.md.
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+    }
+}
