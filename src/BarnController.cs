@@ -1,5 +1,51 @@
 using UnityEngine;
+using System.Collections.Generic;
 
-public class BarnController : MonoBehaviour
+/// <summary>
+/// The player's barn. When the defense task starts, the barn attackers come; each one killed counts
+/// for the defense challenge and level task.
+/// </summary>
+public class BarnController : IInteract
 {
+    // the enemies (isAttackBarn) that come when the barn is attacked
+    public List<EnemyController> attackers = new List<EnemyController>();
+    public Transform attackedPotTf;
+
+    int killEnemyNum;
+
+    /// Where shells aimed at the barn go.
+    public Vector3 AttackedPot
+    {
+        get { return attackedPotTf != null ? attackedPotTf.position : collider.bounds.center; }
+    }
+
+    public void StartAttacked()
+    {
+        killEnemyNum = 0;
+        for (int i = 0; i < attackers.Count; i++)
+        {
+            SimulatorWorldController.instance.lvEditor.ActiveEnemy(attackers[i]);
+        }
+    }
+
+    public override void OnAttacked(Transform source, Vector3 dir, float strength, float damage, AttackEffect attackEffect)
+    {
+        TALSALIOUtil.AddEffect_World(gameObject, ResourceMgr.Instance().attackEffect_Prefab, AttackedPot);
+        SoundManager.Instance().PlaySound3D(105, AttackedPot, 1f);
+    }
+
+    public void OnEnemyDie(EnemyController eC)
+    {
+        killEnemyNum++;
+        GameInstance.Instance().TaskMgr.challengeTaskMgr.CheckTaskProgress(CTVisitId.DEFENSE_BASE, 1);
+        if (GameInstance.Instance().TaskMgr.lvTaskMgr.CheckLvTaskCompleted(LTVisitId.DEFENSE_BASE, 1))
+        {
+            SimulatorWorldController.instance.OnVictory();
+        }
+    }
+
+    public int GetKillEnemyNum()
+    {
+        return killEnemyNum;
+    }
 }

@@ -1,5 +1,55 @@
 using UnityEngine;
 
+/// <summary>
+/// The player's per-frame logic, run by SimulatorWorldController while the game is not paused:
+/// walking along the stick direction, the jump, and a body held on the tongue.
+/// </summary>
 public class BullPlayer
 {
+    SimulatorWorldController swc;
+
+    public BullPlayer(SimulatorWorldController swc)
+    {
+        this.swc = swc;
+    }
+
+    public void Update()
+    {
+        BullPlayerController bPC = swc.BPC;
+        PlayerSetting setting = SimulatorWorldController.playerSetting;
+        float dt = Time.deltaTime;
+        Transform tf = bPC.transform;
+
+        Vector3 dir = bPC.moveDirection;
+        dir.y = 0;
+        if (dir.sqrMagnitude > 1)
+        {
+            dir.Normalize();
+        }
+        Vector3 pot = tf.position + dir * setting.walkSpeed * dt;
+        if (dir.sqrMagnitude > 0)
+        {
+            tf.forward = dir;
+        }
+
+        // Jump: rises with jumpVelocity and falls back to the ground height.
+        if (bPC.IsJumping)
+        {
+            pot.y += bPC.jumpVelocity * dt;
+            bPC.jumpVelocity -= setting.gravity * dt;
+            if (pot.y <= bPC.GroundY)
+            {
+                pot.y = bPC.GroundY;
+                bPC.IsJumping = false;
+            }
+        }
+        tf.position = pot;
+
+        // The grabbed body is carried in front of the head.
+        Rigidbody grabbed = bPC.GrabbedBody;
+        if (grabbed != null)
+        {
+            grabbed.transform.position = bPC.ActualCenter + tf.forward;
+        }
+    }
 }

@@ -106,7 +106,7 @@ public class ChallengeTaskManager
         int taskId = leftTaskId[randomId];
         //-----新产品 替换task
         taskId = CTVisitId.SetLowQualityDevicesTask(taskId);
-        leftTaskId.Remove(taskId);
+        leftTaskId.RemoveAt(randomId);
         curTask = GetTask(taskId);
         curTask.Init();
         curTaskValid = true;
@@ -242,7 +242,7 @@ public class ChallengeTaskManager
 
         int id = record.m_Id;
         MTask curTask = GetTask(id);
-        // curTaskValid is not set here.
+        curTaskValid = true;
         curTask.M_Record = record;
         this.curTask = curTask;
 

@@ -1,5 +1,90 @@
 using UnityEngine;
 
+/// <summary>
+/// The chest a killed enemy drops (pooled by ResourceMgr) with the weapon parts it holds (a
+/// DBData from DynamicBonusEffect's pool). It is shown only when a part is in it; the player
+/// walking up to it opens it: the box flies to the bull and the chest goes back to its pool.
+/// </summary>
 public class ChestController : MonoBehaviour
 {
+    public float openDst = 2f;
+
+    DBData dBData;
+
+    public void IReset()
+    {
+        dBData = null;
+        gameObject.SetActiveRecursively(false);
+    }
+
+    /// The parts of this chest, taken from the pool on first ask.
+    public DBData GetDBData()
+    {
+        if (dBData == null)
+        {
+            dBData = DynamicBonusEffect.Instance().pool_DBData.Obtain();
+            dBData.Reset();
+        }
+        return dBData;
+    }
+
+    /// True when it holds at least one part.
+    public bool IsShow()
+    {
+        for (int i = 0; i < dBData.weaponPartsNums.Length; i++)
+        {
+            if (dBData.weaponPartsNums[i] > 0)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    public void Show(Vector3 pot)
+    {
+        transform.position = pot;
+        gameObject.SetActiveRecursively(true);
+    }
+
+    void Update()
+    {
+        BullPlayerController bPC = SimulatorWorldController.instance.BPC;
+        if (GameInstance.Instance().IsPause() || bPC == null || dBData == null)
+        {
+            return;
+        }
+        if ((bPC.ActualPot - transform.position).sqrMagnitude < openDst * openDst)
+        {
+            Open(bPC);
+        }
+    }
+
+    void Open(BullPlayerController bPC)
+    {
+        dBData.type = DynamicEffectType.BOX;
+        dBData.internalType = DynamicEffectType.PARTS;
+        dBData.num = 0;
+        for (int i = dBData.weaponPartsNums.Length - 1; i >= 0; i--)
+        {
+            if (dBData.weaponPartsNums[i] > 0)
+            {
+                dBData.internalId = i;
+                dBData.num += dBData.weaponPartsNums[i];
+            }
+        }
+        dBData.startPot = ToUIPot(transform.position);
+        dBData.endPot = ToUIPot(bPC.ActualCenter);
+        DynamicBonusEffect.Instance().StartAnimation(dBData);
+        SoundManager.Instance().PlaySound2D(5, 1f);
+        IReset();
+        ResourceMgr.Instance().m_ChestController_Pools.Free(this);
+    }
+
+    static Vector3 ToUIPot(Vector3 worldPot)
+    {
+        Vector3 screenPot = Camera.mainCamera.WorldToScreenPoint(worldPot);
+        screenPot.z = 0;
+        return UICamera.mainCamera.ScreenToWorldPoint(screenPot);
+    }
 }

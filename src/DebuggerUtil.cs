@@ -2,4 +2,8 @@ using UnityEngine;
 
 public static class DebuggerUtil
 {
+    public static void Log(string msg)
+    {
+        Debug.Log(msg);
+    }
 }

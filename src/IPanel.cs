@@ -1,3 +1,14 @@
+/// <summary>
+/// A pop-up panel GameInstance keeps as the open one: back presses go to IOnBack.
+/// </summary>
 public interface IPanel
 {
+    void IOnShow();
+
+    /// <summary>
+    /// True when the back press was handled (the panel closes).
+    /// </summary>
+    bool IOnBack();
+
+    void IOnClose();
 }

@@ -1,5 +1,50 @@
 using UnityEngine;
 
+/// <summary>
+/// The menu's own widgets: the achievement and daily task tips (shown while something can be
+/// claimed) and the selected bull's price.
+/// </summary>
 public class MenuPanelManager : MonoBehaviour
 {
+    private static MenuPanelManager m_Instance;
+
+    public static MenuPanelManager Instance()
+    {
+        return m_Instance;
+    }
+
+    /// Price of each bull on the carousel; 0 is owned from the start.
+    public static readonly int[] BULL_PRICES = new int[] { 0, 20000, 50000 };
+
+    public UISprite achTip_Sprite;
+    public UISprite dailyTip_Sprite;
+    public UILabel bullPrice_Label;
+
+    void Awake()
+    {
+        m_Instance = this;
+    }
+
+    void Start()
+    {
+        UpdateUI_AchTip();
+        UpdateUI_DailyTip();
+        UpdateUI_BullPrice();
+    }
+
+    public void UpdateUI_AchTip()
+    {
+        M3DUtil.SetItemVisible(achTip_Sprite, GameInstance.Instance().AchMgr.HaveReward(), true);
+    }
+
+    public void UpdateUI_DailyTip()
+    {
+        M3DUtil.SetItemVisible(dailyTip_Sprite, GameInstance.Instance().TaskMgr.dailyTaskMgr.HaveRewardTaskItem(), true);
+    }
+
+    public void UpdateUI_BullPrice()
+    {
+        int price = BULL_PRICES[GameData.Instance().depotData.lastSelectedBullId];
+        bullPrice_Label.text = price == 0 ? "OWNED" : price.ToString();
+    }
 }

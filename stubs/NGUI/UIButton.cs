@@ -1,6 +1,8 @@
 // NGUI stand-in: see README.md.
 using UnityEngine;
 
+/// A clickable button; isEnabled false shows it disabled (touches do not reach it).
 public class UIButton : UIButtonColor
 {
+    public bool isEnabled = true;
 }

@@ -1,6 +1,8 @@
 // NGUI stand-in: see README.md.
 using UnityEngine;
 
+/// A text on the screen.
 public class UILabel : UIWidget
 {
+    public string text = "";
 }

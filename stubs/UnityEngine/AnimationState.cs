@@ -1,0 +1,11 @@
+// Unity engine stand-in: see README.md.
+namespace UnityEngine
+{
+    /// Settings of one clip of an Animation.
+    public class AnimationState
+    {
+        public string name;
+        public float speed = 1f;
+        public WrapMode wrapMode;
+    }
+}
