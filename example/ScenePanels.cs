@@ -12,20 +12,26 @@ public static partial class Scene
         EngineHost.RegisterPrefab("UI/SlotItem", NewTitled("SlotItem", "?"));
         EngineHost.RegisterPrefab("UI/SlotPanel", NewTitled("SlotPanel", "LUCKY SLOT"));
         EngineHost.RegisterPrefab("UI/ShopItem", NewTitled("ShopItem", "Hamburger x5"));
-        EngineHost.RegisterPrefab("UI/ShopPanel", NewTitled("ShopPanel", "SHOP"));
+        EngineHost.RegisterPrefab("UI/ShopPanel", NewScrollPanel<ScrollAnimationPanel>("ShopPanel", "SHOP"));
         EngineHost.RegisterPrefab("UI/DailyBonusPanel", NewDailyBonusPanel());
         EngineHost.RegisterPrefab("UI/LimitedTimePanel", NewTitled("LimitedTimePanel", "LIMITED TIME OFFER"));
     }
 
     static partial void BuildMenu_Panels(GameObject uiRoot)
     {
-        NewMainPanel(uiRoot, true);
+        NewMainPanel(uiRoot);
         NewDynamicBonusEffect(uiRoot);
 
         MenuPanelManager menu = Child(uiRoot, "MenuPanel").AddComponent<MenuPanelManager>();
         menu.achTip_Sprite = NewSprite(menu.gameObject, "AchTip", "tip_icon");
         menu.dailyTip_Sprite = NewSprite(menu.gameObject, "DailyTip", "tip_icon");
         menu.bullPrice_Label = NewLabel(menu.gameObject, "BullPrice", "");
+
+        // The lasting panels and the daily task rows get short names that `send` can reach.
+        ResourceMgr res = ResourceMgr.Instance();
+        res.dailyBonusPanel_GameObject.name = "DailyBonusPanel";
+        NameRows(res.dailyTaskPanel_GameObject, "DailyTaskPanel", res.dailyTaskPanel_GameObject.GetComponent<DailyTaskPanelManager>().uIGrid, "DailyTaskItem");
+        res.shopPanel_GameObject.name = "ShopPanel";
     }
 
     static partial void BuildPlay_Panels(SimulatorWorldController swc, GameObject uiRoot)
@@ -56,7 +62,7 @@ public static partial class Scene
         TutorialPanelManager tutorial = Child(uiRoot, "TutorialPanel").AddComponent<TutorialPanelManager>();
         tutorial.dsp_Label = NewLabel(tutorial.gameObject, "TutorialDsp", "");
 
-        NewMainPanel(uiRoot, false);
+        NewMainPanel(uiRoot);
         NewDynamicBonusEffect(uiRoot);
 
         // the pop-up panels, hidden until shown
@@ -93,6 +99,7 @@ public static partial class Scene
         swc.lvTaskPanelMgr = lvTask;
 
         swc.playSceneMusicMgr = Child(uiRoot, "PlaySceneMusic").AddComponent<PlaySceneMusicManager>();
+        swc.playSceneMusicMgr.musicId = 100;
         swc.lvTargetViewTracker = Child(uiRoot, "LvTargetViewTracker").AddComponent<LvTargetViewTracker>();
     }
 
@@ -134,8 +141,8 @@ public static partial class Scene
         return go;
     }
 
-    /// The coin and gem bar; the menu's also has the gain tip and the level-up dialog.
-    static void NewMainPanel(GameObject uiRoot, bool menu)
+    /// The coin and gem bar with the gain tip and the level-up dialog.
+    static void NewMainPanel(GameObject uiRoot)
     {
         MainPanelManager main = Child(uiRoot, "MainPanel").AddComponent<MainPanelManager>();
         GameObject go = main.gameObject;
@@ -147,10 +154,6 @@ public static partial class Scene
         main.gem_Label = NewLabel(go, "Gems", "");
         main.packBag_Sprite = NewSprite(go, "PackBag", "bag_icon");
         main.packBag_Sprite.transform.localPosition = new Vector3(400f, -260f, 0f);
-        if (!menu)
-        {
-            return;
-        }
         main.dynamicTipWidget = Child(go, "DynamicTip").AddComponent<DynamicTipWidget>();
         main.dynamicTipWidget.icon_Sprite = NewSprite(main.dynamicTipWidget.gameObject, "TipIcon", "");
         main.dynamicTipWidget.tip_Label = NewLabel(main.dynamicTipWidget.gameObject, "TipText", "");
@@ -265,10 +268,13 @@ public static partial class Scene
         task.bg.rightAnchor.target = go.transform;
         task.bg.leftAnchor.absolute = -274;
         task.tweenMoveX = go.AddComponent<TweenValue>();
+        task.tweenMoveX.enabled = false;
         WireFinished(task.tweenMoveX, task, "MoveFinished");
         return task;
     }
 
+    /// Show (group 0) and hide (group 1) scale tweens; the end of any play (onlyGroup -1), or only
+    /// of group onlyGroup's tween (a dialog's close: 1 -> CloseOver), sends method to receiver.
     static UIPlayTween NewPlayTween(GameObject go, MonoBehaviour receiver, string method, int onlyGroup)
     {
         UIPlayTween playTween = go.AddComponent<UIPlayTween>();
@@ -281,8 +287,22 @@ public static partial class Scene
             scale.to = group == 0 ? Vector3.one : Vector3.zero;
             scale.duration = 0.3f;
             scale.enabled = false;
+            if (group == onlyGroup)
+            {
+                WireFinished(scale, receiver, method);
+            }
         }
-        WireFinished(playTween, receiver, method, onlyGroup);
+        if (onlyGroup < 0)
+        {
+            playTween.eventReceiver = receiver.gameObject;
+            playTween.callWhenFinished = method;
+        }
         return playTween;
+    }
+
+    static void WireFinished(UITweener tween, MonoBehaviour receiver, string method)
+    {
+        tween.eventReceiver = receiver.gameObject;
+        tween.callWhenFinished = method;
     }
 }

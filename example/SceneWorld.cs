@@ -1,5 +1,5 @@
-// The play world's part of the scenes: the effect prefabs, the player bull, the barn and the
-// level editor object.
+// The play world's part of the scenes: the effect prefabs and quality resources; the player bull,
+// the barn and the level editor object.
 using UnityEngine;
 
 public static partial class Scene
@@ -9,6 +9,15 @@ public static partial class Scene
         foreach (string name in new string[] { "Bomb", "BigClamp_Eff", "BeerShellEjector_Eff", "AttackedEffect_S" })
         {
             EngineHost.RegisterPrefab("Effect/Weapon/" + name, new GameObject(name));
+        }
+        Material terrain = new Material();
+        terrain.name = "_Tmesh_2";
+        EngineHost.RegisterPrefab("Quality/_Tmesh_2", terrain);
+        foreach (string name in new string[] { "niu_tex5", "niu_tex4" })
+        {
+            Texture tex = new Texture();
+            tex.name = name;
+            EngineHost.RegisterPrefab("Quality/" + name, tex);
         }
     }
 

@@ -35,11 +35,6 @@ public class BullAI
     float stateTime;
     bool attacked;
 
-    public State CurState
-    {
-        get { return state; }
-    }
-
     public BullAI(int id, FightBullController fBC)
     {
         this.id = id;

@@ -69,6 +69,16 @@ public class BullPlayerController : IInteract
         groundY = startPot.y;
     }
 
+    // The saved weapon is carried if the bull has it.
+    void Start()
+    {
+        Weapon weapon = GameInstance.Instance().BackpackMgr.weapons[GameData.Instance().depotData.equipedWeaponId];
+        if (weapon.IsHave)
+        {
+            EquipWeapon(weapon.Type);
+        }
+    }
+
     #region buttons
 
     /// Hits the nearest interactable in front within the attack radius.
@@ -153,7 +163,7 @@ public class BullPlayerController : IInteract
         GameData.Instance().permanentData.hamburger--;
         AddHpAndHunger_ByPercent(Setting.hamburgerHpPercent, Setting.hamburgerHungerPercent);
         SimulatorWorldController.instance.InfPanelManager.talkingDlgMgr.ShowOuter(TalkingManager.EAT_FOOD);
-        PlayPanel.Instance().UpdateUI();
+        PlayPanel.Instance().UpdateUI_HpAndHunger();
     }
 
     public void OnResetPosition()
@@ -230,6 +240,12 @@ public class BullPlayerController : IInteract
     /// Hits from enemies and the arena bull take HP (damage in HP points of PlayerSetting.maxHp).
     public override void OnAttacked(Transform source, Vector3 dir, float strength, float damage, AttackEffect attackEffect)
     {
+        // the old touch UI's unbeatable button makes hits harmless for a while
+        PlayerController playerController = GetComponent<PlayerController>();
+        if (playerController != null && playerController.IsUnbeatable)
+        {
+            return;
+        }
         if (damage > 0)
         {
             GameData.Instance().gRunningData.ReduceHp_ByPercent(damage / Setting.maxHp);

@@ -67,16 +67,16 @@ public class DiaryManager
     }
 
     /// <summary>
-    /// Stars of a won level: one for passing, two with at least half the time left, three when
-    /// also hurt less than a quarter of the HP.
+    /// Stars of a won level by the time left: one for passing, two with a third of the time
+    /// left, three with two thirds.
     /// </summary>
-    public static int GetStarNum(Diary diary, int timeLeft, int hurt)
+    public static int GetStarNum(Diary diary, int timeLeft)
     {
-        if (timeLeft * 2 < diary.TaskTime)
+        if (timeLeft * 3 >= diary.TaskTime * 2)
         {
-            return 1;
+            return 3;
         }
-        return hurt < 25 ? 3 : 2;
+        return timeLeft * 3 >= diary.TaskTime ? 2 : 1;
     }
 
     /// <summary>
@@ -87,7 +87,7 @@ public class DiaryManager
     {
         Diary diary = diaries[id];
         DiaryRecord record = diary.Record;
-        int starNum = GetStarNum(diary, timeLeft, hurt);
+        int starNum = GetStarNum(diary, timeLeft);
         if (!record.m_Pass || score >= record.m_Score)
         {
             record.m_Score = score;

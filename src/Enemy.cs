@@ -19,11 +19,6 @@ public class Enemy
         health = maxHealth;
     }
 
-    public float Health
-    {
-        get { return health; }
-    }
-
     /// Takes the damage; true only for the blow that kills.
     public bool OnDamage(float damage)
     {

@@ -56,16 +56,6 @@ public class EnemyAI
     bool attacked;
     bool diedReported;
 
-    public State CurState
-    {
-        get { return state; }
-    }
-
-    public bool IsChasing
-    {
-        get { return isChasing; }
-    }
-
     public EnemyAI(EnemyController eC, int id)
     {
         this.eC = eC;

@@ -160,6 +160,15 @@ public class GameInstance
         GameState.Instance().M_SceneState = sceneState;
         m_CurPanel = null;
         DelayEventMgr.Init();
+        // The load is at once here (Unity's ends the frame first, after a diary row has hidden its
+        // list): a lasting panel still open leaves the UI root so the load keeps it.
+        foreach (ScrollAnimationPanel panel in Object.FindObjectsOfType<ScrollAnimationPanel>())
+        {
+            if (panel.IsShowing)
+            {
+                panel.OnHideOver();
+            }
+        }
         Application.LoadLevel("PlayScene");
         SimulatorWorldController swc = SimulatorWorldController.instance;
         lvMgr = swc.lvEditor;

@@ -47,11 +47,6 @@ public class HumanController : PeopleController
         pAnimation[name].wrapMode = wrapMode;
     }
 
-    public bool IsPlayingAnimation(string name)
-    {
-        return pAnimation.IsPlaying(name);
-    }
-
     /// Stands still where it is.
     public void StopMove()
     {

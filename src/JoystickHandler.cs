@@ -14,6 +14,14 @@ public class JoystickHandler : MonoBehaviour
         this.bPC = bPC;
     }
 
+    /// A drag of the stick (what its touch sends): "x,z", e.g. "0,1" walks ahead, "0,0" stops.
+    public void OnDrag(string xz)
+    {
+        string[] v = xz.Split(',');
+        direction = new Vector3(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture), 0f,
+            float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture));
+    }
+
     void Update()
     {
         if (bPC != null)

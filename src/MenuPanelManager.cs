@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The menu's own widgets: the achievement and daily task tips (shown while something can be
-/// claimed) and the selected bull's price.
+/// claimed), the selected bull's price, and the buttons that open the menu's panels.
 /// </summary>
 public class MenuPanelManager : MonoBehaviour
 {
@@ -19,6 +19,8 @@ public class MenuPanelManager : MonoBehaviour
     public UISprite achTip_Sprite;
     public UISprite dailyTip_Sprite;
     public UILabel bullPrice_Label;
+    // The menu's diary list (story levels).
+    public NewDiaryPanelManager newDiaryPanelMgr;
 
     void Awake()
     {
@@ -30,6 +32,32 @@ public class MenuPanelManager : MonoBehaviour
         UpdateUI_AchTip();
         UpdateUI_DailyTip();
         UpdateUI_BullPrice();
+    }
+
+    // The menu's achievement and diary buttons.
+    public void OnAchievement()
+    {
+        GameInstance.Instance().PlayBtnSound();
+        GameInstance.Instance().AchPanelMgr.OnShow();
+    }
+
+    public void OnDiary()
+    {
+        GameInstance.Instance().PlayBtnSound();
+        newDiaryPanelMgr.OnShow();
+    }
+
+    // The menu's daily bonus and daily task buttons.
+    public void OnDailyBonus()
+    {
+        GameInstance.Instance().PlayBtnSound();
+        ResourceMgr.Instance().dailyBonusPanel_GameObject.GetComponent<DailyBonusPanelManager>().OnShow();
+    }
+
+    public void OnDailyTask()
+    {
+        GameInstance.Instance().PlayBtnSound();
+        ResourceMgr.Instance().dailyTaskPanel_GameObject.GetComponent<DailyTaskPanelManager>().OnShow();
     }
 
     public void UpdateUI_AchTip()

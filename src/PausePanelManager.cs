@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Shown while the game is paused; back or OnResume hides it and play goes on.
+/// Shown while the game is paused; back or OnResume hides it and play goes on, OnHome goes to the menu.
 /// </summary>
 public class PausePanelManager : AnimationPanel
 {
@@ -16,5 +16,13 @@ public class PausePanelManager : AnimationPanel
     {
         GameInstance.Instance().PlayBtnSound();
         OnHide();
+    }
+
+    /// Leaves the level for the menu (the game was saved when the pause opened).
+    public void OnHome()
+    {
+        GameInstance.Instance().PlayBtnSound();
+        GameInstance.Instance().Resume();
+        Application.LoadLevel("MenuScene");
     }
 }

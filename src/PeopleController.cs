@@ -57,20 +57,13 @@ public class PeopleController : IInteract
         _OnOpenRagdoll();
     }
 
-    /// The person stands up where its body lies; the subclass closes the ragdoll into a clip.
+    /// The person gets up: the subclass closes the ragdoll into a clip.
     public void OnCloseRagdoll()
     {
-        if (!IsRagdoll)
+        if (IsRagdoll)
         {
-            return;
+            _OnCloseRagdoll();
         }
-        Vector3 bodyPot = rC.rootTf.position;
-        Vector3 pot = transform.position;
-        pot.x = bodyPot.x;
-        pot.z = bodyPot.z;
-        transform.position = pot;
-        rC.rootTf.position = bodyPot;
-        _OnCloseRagdoll();
     }
 
     public virtual void _OnCloseRagdoll()

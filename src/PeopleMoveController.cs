@@ -25,7 +25,6 @@ public class PeopleMoveController : MonoBehaviour
 
     bool isMoving;
     bool isFollowRoute;
-    MoveType moveType;
 
     public bool IsMoving
     {
@@ -38,7 +37,6 @@ public class PeopleMoveController : MonoBehaviour
         route.AddRange(points);
         this.pingPong = pingPong;
         this.loop = loop;
-        this.moveType = moveType;
         curId = route.Count > 0 ? GetClosestPoint(route, transform.position) : 0;
         step = 1;
         isFollowRoute = true;
@@ -47,7 +45,6 @@ public class PeopleMoveController : MonoBehaviour
 
     public void StartMoveToTarget(MoveType moveType)
     {
-        this.moveType = moveType;
         isFollowRoute = false;
         isMoving = true;
     }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Numbers that rise over a point of the UI and vanish: damage (type 0, "-n") or a gain ("+n"),
-/// each after its delay, for SHOW_TIME.
+/// each after its delay, for SHOW_TIME; 0 shows nothing.
 /// </summary>
 public class PlayNumEffectManager : MonoBehaviour
 {
@@ -32,6 +32,16 @@ public class PlayNumEffectManager : MonoBehaviour
 
     public void ShowEffect(int numType, int num, Vector3 pot, float delayTime)
     {
+        // A number of 0 (e.g. a damage of 0.5 truncated) shows nothing.
+        if (num <= 0)
+        {
+            return;
+        }
+        // a truncated damage of 0 shows no number (EnemyController.OnAttacked)
+        if (num == 0)
+        {
+            return;
+        }
         NumEffect effect = new NumEffect();
         effect.label = m_FreeLabels.Count > 0 ? m_FreeLabels.Pop() : NewLabel();
         effect.label.text = (numType == TYPE_DAMAGE ? "-" : "+") + num;

@@ -35,6 +35,7 @@ public class PlayPanel : MonoBehaviour
     private float m_LvAnimLength;
     private float m_LvAnimPos;
     private int m_LvAnimLv;
+    private MTask m_HiddenTask;
 
     void Awake()
     {
@@ -81,6 +82,19 @@ public class PlayPanel : MonoBehaviour
             UpdateUI_Lv();
         }
         UpdateUI_Task();
+        HideRewardedTask();
+    }
+
+    /// After a challenge task's reward (RewardDelay refreshes the HUD) its panel slides out once;
+    /// MoveFinished then draws the next task.
+    void HideRewardedTask()
+    {
+        MTask task = GameInstance.Instance().TaskMgr.challengeTaskMgr.CurTask;
+        if (GameState.Instance().M_SceneState == SceneState.ENDLESS && task != null && task.IsCompleted && task != m_HiddenTask)
+        {
+            m_HiddenTask = task;
+            cTaskPanelMgr.StartMove_Hide();
+        }
     }
 
     void UpdateUI_Lv()
@@ -103,6 +117,10 @@ public class PlayPanel : MonoBehaviour
         else if (taskMgr.challengeTaskMgr.CurTask != null)
         {
             cTaskPanelMgr.UpdateUI(taskMgr.challengeTaskMgr.CurTask);
+            if (!taskMgr.challengeTaskMgr.CurTask.IsCompleted)
+            {
+                m_HiddenTask = null;
+            }
         }
     }
 

@@ -2,14 +2,16 @@ using UnityEngine;
 
 /// <summary>
 /// Sits on a character's model beside its Animation and RagdollSmothToAnimation. Open: the bones'
-/// rigidbodies go free and the animation stops, so the body falls. Close: the bones are held
-/// again, their pose is stored and the clip blends in from it; the smoother reports when the blend
-/// is over.
+/// rigidbodies go free and the animation stops, so the body falls. Close: the character stands up
+/// where its body lies, the bones are held again, their pose is stored and the clip blends in from
+/// it; the smoother reports when the blend is over.
 /// </summary>
 public class RagdollController : MonoBehaviour
 {
     // the root bone (hips): its rigidbody takes the pushes
     public Transform rootTf;
+    // the character the model belongs to
+    public Transform characterTf;
 
     RagdollSmothToAnimation smoth;
     Rigidbody[] bodies;
@@ -60,6 +62,12 @@ public class RagdollController : MonoBehaviour
     {
         isRagdoll = false;
         isBlending = true;
+        Vector3 bodyPot = rootTf.position;
+        Vector3 pot = characterTf.position;
+        pot.x = bodyPot.x;
+        pot.z = bodyPot.z;
+        characterTf.position = pot;
+        rootTf.position = bodyPot;
         SetBonesFree(false);
         smoth.UpdateBoneImmeditaly(rootTf);
         smoth.CrossFadeAnim(aniName, overSeconds);

@@ -59,4 +59,19 @@ public class S_VictoryPanelManager : AnimationPanel
         GameInstance.Instance().PlayBtnSound();
         GameInstance.Instance().OnRestart();
     }
+
+    // The diary list, to pick the next level.
+    public void OnDiary()
+    {
+        GameInstance.Instance().PlayBtnSound();
+        ResourceMgr.Instance().diaryPanel_GameObject.GetComponent<DiaryPanelManager>().OnShow(GameData.Instance().depotData.lastPlayDiaryId);
+    }
+
+    // The backpack from the result panel; closing it shows the feature view.
+    public void OnBag()
+    {
+        GameInstance.Instance().PlayBtnSound();
+        ResourceMgr.Instance().backpackPanel_GameObject.GetComponent<BackpackPanelManager>().OpenOnFailedPanel = true;
+        GameInstance.Instance().OnDepotShow(GameInstance.Instance().BackpackMgr.GetPerfectTipId());
+    }
 }

@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// One weapon row of the backpack: name, description, parts collected, and the equip button
-/// (shown when the weapon is built and not equipped) or the equipped mark.
+/// One weapon row of the backpack: name, description, parts collected, and the equip button,
+/// enabled when the weapon is built and not equipped. The panel re-activates its rows on each
+/// redraw, so states show through the button and its label, not by hiding objects.
 /// </summary>
 public class WeaponItem : MonoBehaviour
 {
@@ -12,7 +13,7 @@ public class WeaponItem : MonoBehaviour
     public UISprite iconSprite;
     public UISprite partsSprite;
     public UIButton equipBtn;
-    public UISprite equipedSprite;
+    public UILabel equipLabel;
 
     private Weapon weapon;
     private BackpackPanelManager backpackPanelMgr;
@@ -28,8 +29,8 @@ public class WeaponItem : MonoBehaviour
         partsSprite.spriteName = UISpriteName.PARTS + weapon.PartsId;
         partsLabel.text = Mathf.Min(weapon.HavePartsNum, weapon.PartsNum) + "/" + weapon.PartsNum;
 
-        M3DUtil.SetItemVisible(equipBtn, weapon.IsHave && !weapon.IsEquiped, true);
-        M3DUtil.SetItemVisible(equipedSprite, weapon.IsEquiped, true);
+        equipBtn.isEnabled = weapon.IsHave && !weapon.IsEquiped;
+        equipLabel.text = weapon.IsEquiped ? "EQUIPPED" : (weapon.IsHave ? "EQUIP" : "LOCKED");
     }
 
     public void OnEquip()

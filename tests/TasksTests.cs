@@ -19,7 +19,7 @@ public class TasksTests
         TestScene.Start("endless");
         GameData gd = GameData.Instance();
         MTask task = Ctm().CurTask;
-        int coins = gd.permanentData.coins;
+        int coins = gd.permanentData.coinNum;
         int exp = gd.depotData.dataRole.exp;
 
         Ctm().CheckTaskProgress(task.m_Id, task.TargetNum);
@@ -28,7 +28,7 @@ public class TasksTests
         Assert.Equal(1, gd.gRunningData.finishedTaskNum);
         TestScene.Frames(60);
 
-        Assert.Equal(coins + task.AddCoin, gd.permanentData.coins);
+        Assert.Equal(coins + task.AddCoin, gd.permanentData.coinNum);
         Assert.Equal(exp + task.AddExp, gd.depotData.dataRole.exp);
         Assert.NotEqual(task.m_Id, Ctm().CurTask.m_Id);
         Assert.Equal(1, GameInstance.Instance().TaskMgr.dailyTaskMgr.GetTask(DTVisitId.COMPLISH_TASK).CurNum);
@@ -51,6 +51,8 @@ public class TasksTests
         Assert.True(lvm.CheckLvTaskCompleted(diary.TaskId, 1));
         Assert.Contains("[99ff00]" + diary.TaskNum + "/" + diary.TaskNum + "[-]", Scene.Screen());
 
+        // The level task panel shown at the start pauses play until it is closed.
+        Scene.Send("LvTaskPanel", "OnHide", null);
         SimulatorWorldController.instance.OnVictory();
         TestScene.Frames(50);
         Assert.Equal(GameResultState.VICTORY, GameState.Instance().M_GameResultState);
@@ -72,11 +74,11 @@ public class TasksTests
         panel.GetComponent<DailyTaskPanelManager>().UpdateUI();
         DailyTaskItem[] items = panel.GetComponentsInChildren<DailyTaskItem>(true);
         Assert.Equal(DailyTaskManager.TASK_NUM, items.Length);
-        int coins = gd.permanentData.coins;
+        int coins = gd.permanentData.coinNum;
         int exp = gd.depotData.dataRole.exp;
         items[DTVisitId.ELIMINATE_ALINE].OnBouns();
 
-        Assert.Equal(coins + task.AddCoin, gd.permanentData.coins);
+        Assert.Equal(coins + task.AddCoin, gd.permanentData.coinNum);
         Assert.Equal(exp + task.AddExp, gd.depotData.dataRole.exp);
         Assert.True(task.IsReward);
         Assert.False(dtm.HaveRewardTaskItem());
@@ -85,7 +87,7 @@ public class TasksTests
         typeof(GameData).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         TaskRecord saved = GameData.Load().depotData.GetData_DailyTask(DTVisitId.ELIMINATE_ALINE);
         Assert.True(saved.m_Reward && saved.m_Completed);
-        Assert.Equal(coins + task.AddCoin, GameData.Instance().permanentData.coins);
+        Assert.Equal(coins + task.AddCoin, GameData.Instance().permanentData.coinNum);
     }
 
     // J12: a slot of probability 0 never comes up.

@@ -26,11 +26,6 @@ public abstract class UITweener : MonoBehaviour
     private float m_DelayLeft;
     private bool m_Started;
 
-    public float tweenFactor
-    {
-        get { return m_Factor; }
-    }
-
     void Update()
     {
         float dt = Time.deltaTime;

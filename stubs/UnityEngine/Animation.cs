@@ -30,7 +30,6 @@ namespace UnityEngine
 
         public bool Play(string name) { playing = name; return true; }
         public void CrossFade(string name, float fadeLength) { playing = name; }
-        public void CrossFade(string name) { playing = name; }
         public void Stop() { playing = null; }
     }
 }

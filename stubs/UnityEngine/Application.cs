@@ -6,9 +6,6 @@ namespace UnityEngine
         /// Where the save goes: a setting (the host or a test sets it).
         public static string persistentDataPath { get; set; }
 
-        /// The name of the level last loaded.
-        public static string loadedLevelName { get; internal set; }
-
         /// Destroys the scene's objects (but those kept by DontDestroyOnLoad) at once, then runs
         /// the build that the host registered under this name.
         public static void LoadLevel(string name)

@@ -25,6 +25,7 @@ namespace UnityEngine
         internal static Object Clone(Object original)
         {
             Transform src = TransformOf(original);
+            if (src == null) throw new ArgumentException("The Object you want to instantiate is null.");
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             List<Component> sources = new List<Component>();
             GameObject root = CloneObject(src.gameObject, null, map, sources);

@@ -1,20 +1,16 @@
 // Unity engine stand-in: see README.md.
-using System;
-
 namespace UnityEngine
 {
     /// A part of a GameObject; passes most calls on to its object.
     public class Component : Object
     {
-        [NonSerialized] internal GameObject m_GameObject;
+        [System.NonSerialized] internal GameObject m_GameObject;
 
         public GameObject gameObject { get { return m_GameObject; } }
         public Transform transform { get { return m_GameObject.transform; } }
         public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
-        public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
 
         public T GetComponent<T>() where T : class { return m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
         public Component GetComponent(string typeName) { return m_GameObject.GetComponent(typeName); }
         public T[] GetComponents<T>() where T : class { return m_GameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() where T : class { return m_GameObject.GetComponentInChildren<T>(); }

@@ -17,8 +17,8 @@ namespace UnityEngine
         internal static string[] s_Layers = new string[0];
         static Dictionary<string, MethodInfo> s_Methods = new Dictionary<string, MethodInfo>();
 
-        /// Forgets every object, prefab, scene, layer and setting; time starts again at 0 and
-        /// Random starts again from the same seed.
+        /// Forgets every object, prefab, scene, layer and setting; Random starts again from the
+        /// same seed.
         public static void Reset()
         {
             foreach (GameObject go in s_Objects) MarkDestroyed(go);
@@ -28,10 +28,8 @@ namespace UnityEngine
             s_Scenes.Clear();
             s_Layers = new string[0];
             Physics.s_IgnoredPairs.Clear();
-            Time.time = 0f;
             Time.deltaTime = 0f;
             Application.persistentDataPath = null;
-            Application.loadedLevelName = null;
             Random.s_Rng = new System.Random(1);
         }
 
@@ -69,7 +67,6 @@ namespace UnityEngine
         public static void Frame(float deltaTime = 0.1f)
         {
             Time.deltaTime = deltaTime;
-            Time.time += deltaTime;
             List<MonoBehaviour> live = new List<MonoBehaviour>();
             foreach (GameObject go in s_Objects.ToArray())
             {
@@ -234,7 +231,6 @@ namespace UnityEngine
             {
                 if (go.transform.m_Parent == null && !go.m_IsAsset && !go.m_KeepOnLoad) DestroyNow(go);
             }
-            Application.loadedLevelName = name;
             s_Scenes[name]();
         }
     }

@@ -80,13 +80,11 @@ namespace UnityEngine
             return c;
         }
 
-        public T GetComponent<T>() where T : class { return GetComponent(typeof(T)) as T; }
-
-        public Component GetComponent(Type type)
+        public T GetComponent<T>() where T : class
         {
             foreach (Component c in m_Components)
             {
-                if (type.IsInstanceOfType(c)) return c;
+                if (c is T) return c as T;
             }
             return null;
         }

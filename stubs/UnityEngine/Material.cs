@@ -4,6 +4,5 @@ namespace UnityEngine
     /// A material asset (no shading here); the host may register one as a resource.
     public class Material : Object
     {
-        public Texture mainTexture;
     }
 }

@@ -31,15 +31,6 @@ namespace UnityEngine
             return Cloner.Clone(original);
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            Object clone = Cloner.Clone(original);
-            Transform t = Cloner.TransformOf(clone);
-            t.position = position;
-            t.rotation = rotation;
-            return clone;
-        }
-
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original); }
 
         /// Destroys the object (a GameObject with its children) at the end of the frame.

@@ -1,4 +1,5 @@
 // Unity engine stand-in: see README.md.
+using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -8,21 +9,16 @@ namespace UnityEngine
     {
         internal static HashSet<long> s_IgnoredPairs = new HashSet<long>();
 
-        public const int DefaultRaycastLayers = ~(1 << 2);
-
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
+        /// Records that the two layers do not collide.
+        public static void IgnoreLayerCollision(int layer1, int layer2)
         {
-            long key = PairKey(layer1, layer2);
-            if (ignore) s_IgnoredPairs.Add(key); else s_IgnoredPairs.Remove(key);
+            s_IgnoredPairs.Add(Math.Min(layer1, layer2) * 32L + Math.Max(layer1, layer2));
         }
-        public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
 
         public static bool GetIgnoreLayerCollision(int layer1, int layer2)
         {
-            return s_IgnoredPairs.Contains(PairKey(layer1, layer2));
+            return s_IgnoredPairs.Contains(Math.Min(layer1, layer2) * 32L + Math.Max(layer1, layer2));
         }
-
-        static long PairKey(int a, int b) { return a < b ? ((long)a << 32) | (uint)b : ((long)b << 32) | (uint)a; }
 
         /// True when the segment crosses the bounds of an active collider on a layer of the mask.
         public static bool Linecast(Vector3 start, Vector3 end, int layerMask)
@@ -33,7 +29,6 @@ namespace UnityEngine
             }
             return false;
         }
-        public static bool Linecast(Vector3 start, Vector3 end) { return Linecast(start, end, DefaultRaycastLayers); }
 
         // Slab test of the segment against the box.
         static bool SegmentHits(Bounds b, Vector3 p, Vector3 q)

@@ -21,6 +21,5 @@ namespace UnityEngine
                 default: velocity += force; break;
             }
         }
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
     }
 }

@@ -1,0 +1,65 @@
+// The old touch UI's part of the play scene: the "World" object with the camera it moves, the
+// attack/collide buttons of PlayUIManager, the start / view / unbeatable touch buttons; also the
+// navigation track and the big objects ObjectLayerManager puts on their grid cell's layer.
+using UnityEngine;
+
+public static partial class Scene
+{
+    static partial void BuildPlay_Widgets(SimulatorWorldController swc, GameObject uiRoot)
+    {
+        // the barn is the big object kept on its cell's layer (the list outlives the scene)
+        ObjectLayerManager.gameObjects.Clear();
+        ObjectLayerManager.gameObjects.Add(swc.barnController.gameObject);
+
+        GameObject cam = new GameObject("MainCamera");
+        cam.tag = "MainCamera";
+        WorldController world = new GameObject("World").AddComponent<WorldController>();
+        world.viewCamera = cam.AddComponent<Camera>();
+
+        swc.player.AddComponent<PlayerController>();
+
+        // the navigation track, three lines of p0 -> p1 (DrawLine fills Navigation in its Awake)
+        GameObject track = new GameObject("Track");
+        track.transform.parent = swc.transform;
+        Vector3[] pots = { new Vector3(-20f, 0f, -40f), new Vector3(20f, 0f, -40f), new Vector3(20f, 0f, -70f) };
+        for (int i = 0; i < pots.Length; i++)
+        {
+            GameObject line = Child(track, "Line" + i);
+            Child(line, "p0").transform.position = pots[i];
+            Child(line, "p1").transform.position = pots[(i + 1) % pots.Length];
+        }
+        track.AddComponent<DrawLine>().startLineIndex = 1;
+
+        GameObject ui = Child(uiRoot, "PlayUI");
+        PlayUIManager playUI = ui.AddComponent<PlayUIManager>();
+        playUI.attackBtn = NewTouchButton(ui, "TouchAttack", "btn_attack", true).AddComponent<AttackButtonHandler>();
+        playUI.collideBtn = NewTouchButton(ui, "TouchCollide", "btn_collide", true).AddComponent<CollideButtonHandler>();
+
+        GameObject start = NewTouchButton(ui, "TouchStart", "btn_start", false);
+        start.AddComponent<StartBtnHandler>();
+        // the start button pulses (AnimationBtn.StartAnimation) until it is pressed and let go
+        AnimationBtn pulse = start.AddComponent<AnimationBtn>();
+        pulse.uiButtonScale = start.AddComponent<UIButtonScale>();
+        pulse.tweenValue = start.AddComponent<TweenValue>();
+        pulse.tweenValue.style = UITweener.Style.PingPong;
+        pulse.tweenValue.duration = 0.5f;
+        pulse.tweenValue.enabled = false;
+        NewTouchButton(ui, "TouchView", "btn_view", false).AddComponent<SwitchViewBtnHandler>();
+        NewTouchButton(ui, "TouchUnbeatable", "btn_unbeatable", false).AddComponent<UnbeatableHandler>();
+    }
+
+    /// A button sprite; with a cool-down mask sprite (empty) on a child.
+    static GameObject NewTouchButton(GameObject parent, string name, string spriteName, bool withMask)
+    {
+        GameObject go = Child(parent, name);
+        go.AddComponent<UIButton>();
+        go.AddComponent<UISprite>().spriteName = spriteName;
+        if (withMask)
+        {
+            UISprite mask = Child(go, name + "Mask").AddComponent<UISprite>();
+            mask.spriteName = "btn_mask";
+            mask.fillAmount = 0f;
+        }
+        return go;
+    }
+}

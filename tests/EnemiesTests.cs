@@ -1,0 +1,281 @@
+// Enemies (J14), the arena bull (J15) and ragdolls (J19), then the rules they rest on.
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class EnemiesTests
+{
+    static SimulatorWorldController Swc
+    {
+        get { return SimulatorWorldController.instance; }
+    }
+
+    static GRunningData RunData
+    {
+        get { return GameData.Instance().gRunningData; }
+    }
+
+    static EnemyController FindEnemy(string name)
+    {
+        return Swc.lvEditor.GetComponentsInChildren<EnemyController>(true).First(e => e.name == name);
+    }
+
+    static EnemyAI AI(EnemyController eC)
+    {
+        return (EnemyAI)typeof(EnemyController).GetField("enemyAI", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(eC);
+    }
+
+    static void PutPlayer(float x, float z)
+    {
+        Swc.BPC.transform.position = new Vector3(x, 0f, z);
+    }
+
+    /// Endless play with the player at the region's corner: the region's enemies wake up.
+    static void StartInRegion()
+    {
+        TestScene.Start("endless");
+        PutPlayer(14f, 11f);
+        TestScene.Frames(1);
+    }
+
+    static int ActiveCount<T>() where T : Component
+    {
+        return Object.FindObjectsOfType<T>().Length;
+    }
+
+    [Fact]
+    public void J14_PlayerKillsEnemy_DropCountsLevelTaskAndRevive()
+    {
+        TestScene.Start("story", 1);   // level task: kill 5 aliens
+        GameInstance.Instance().OnBack();
+        TestScene.Frames(1);
+        EnemyController eC = FindEnemy("EnemyClose");
+        Assert.False(eC.gameObject.activeSelf);   // asleep while the player is out of its region
+
+        PutPlayer(-3f, 18f);   // in the region, the enemy 2 ahead
+        TestScene.Frames(1);
+        Assert.True(eC.gameObject.activeSelf);
+        Scene.Send("SimulatorWorld", "OnAttack", null);
+        Assert.Equal(10, RunData.hurt);
+        Assert.Equal(0.5f, Swc.UIRoot3DTf.GetComponentInChildren<UISlider>().value, 3);
+        Assert.Contains("NumEffect: -10", Scene.Screen());
+        Scene.Send("SimulatorWorld", "OnAttack", null);
+        Assert.True(eC.IsDied());
+
+        TestScene.Frames((int)(EnemyAI.DIE_TIME / 0.1f) + 1);
+        Assert.False(eC.gameObject.activeSelf);
+        Assert.Equal(1, RunData.killAlienNum);
+        Assert.Equal(1, GameData.Instance().depotData.parts[0]);   // sure before the weapon tutorial is over
+        Assert.Equal(1, ActiveCount<ChestController>());
+        Assert.Equal(1, ActiveCount<FoodController>());
+        Assert.Equal(1, GameInstance.Instance().AchMgr.GetAch(5).CurNum);
+        Assert.Equal(1, GameInstance.Instance().TaskMgr.lvTaskMgr.CurTask.CurNum);
+
+        TestScene.Frames(100);   // refreshTime 10 s
+        Assert.True(eC.gameObject.activeSelf);
+        Assert.False(eC.IsDied());
+    }
+
+    [Fact]
+    public void J15_ArenaBull_StartKnockTurnsVictory()
+    {
+        TestScene.Start("endless");
+        FightBullController fBC = GameObject.Find("FightBull").GetComponent<FightBullController>();
+        PutPlayer(-40f, 1.8f);   // in the ring, just ahead of the bull
+        TestScene.Frames(1);
+        Assert.Equal("FightBull FIGHT START", Swc.IHM.Message);
+        Assert.Equal(1, SoundManager.Instance().GetPlayCount(12));
+        TestScene.Frames(5);
+        Assert.True(Swc.BPC.transform.position.z > 1.8f);   // knocked away
+        Assert.Contains("Talk", Scene.Screen());
+
+        for (int turn = 2; turn <= fBC.maxFailTimes; turn++)
+        {
+            fBC.transform.position = new Vector3(-40f, 0f, 25f);
+            TestScene.Frames(1);
+            Assert.Equal("FightBull FIGHT TURN " + turn, Swc.IHM.Message);
+            TestScene.Frames(51);
+            Assert.Equal(fBC.RangeCenterPot, fBC.transform.position);
+        }
+        fBC.transform.position = new Vector3(-40f, 0f, 25f);
+        TestScene.Frames(1);
+        Assert.Equal("FightBull FIGHT VICTORY", Swc.IHM.Message);
+        Assert.False(fBC.gameObject.activeSelf);
+        Assert.Equal(fBC.maxFailTimes, GameInstance.Instance().AchMgr.GetAch(1).CurNum);
+    }
+
+    [Fact]
+    public void J19_ClosedRagdollBlendsBackAndReportsOver()
+    {
+        StartInRegion();
+        EnemyController eC = FindEnemy("EnemyClose");
+        RagdollController rC = eC.GetComponentInChildren<RagdollController>();
+        Transform spine = rC.rootTf.GetChild(0);
+        Vector3 rest = spine.localPosition;
+
+        eC.OnAttacked(Swc.BPC.transform, Vector3.forward, 1f, 0f, AttackEffect.KNOCK_DOWN);
+        Assert.True(rC.IsRagdoll);
+        Assert.False(rC.animation.isPlaying);
+        Assert.False(rC.rootTf.rigidbody.isKinematic);
+        spine.localPosition = rest + new Vector3(0.5f, -0.3f, 0f);   // where the fall left it
+
+        TestScene.Frames((int)(EnemyAI.RAGDOLL_TIME / 0.1f) + 1);
+        Assert.False(rC.IsRagdoll);
+        Assert.True(rC.rootTf.rigidbody.isKinematic);
+        Assert.True(rC.animation.IsPlaying("idle"));
+        Assert.True(rC.IsBlending);
+
+        // each frame the clip puts the bone at its rest pose; the blend eases there from the fall
+        float last = float.MaxValue;
+        for (int i = 0; i < 12 && rC.IsBlending; i++)
+        {
+            spine.localPosition = rest;
+            TestScene.Frames(1);
+            float dst = (spine.localPosition - rest).magnitude;
+            Assert.True(dst <= last);
+            last = dst;
+        }
+        Assert.False(rC.IsBlending);
+        Assert.True(last < 0.01f);
+        TestScene.Frames(1);
+        Assert.Equal(EnemyAI.State.IDLE, typeof(EnemyAI).GetField("state", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AI(eC)));
+    }
+
+    [Fact]
+    public void AlertAndAttackRanges_ViewField_RegionSleep()
+    {
+        StartInRegion();
+        EnemyController eC = FindEnemy("EnemyClose");   // at (-3, 20) facing +z, alert 10, attack 2
+        EnemyAI ai = AI(eC);
+
+        PutPlayer(-3f, 11f);
+        Assert.True(eC.IsInBossAlerttRegion());
+        Assert.False(ai.isTargetInAttackRegion);
+        PutPlayer(-3f, 21.5f);   // ahead
+        eC.IsInBossAlerttRegion();
+        Assert.True(ai.isTargetInAttackRegion);
+        PutPlayer(-3f, 18.5f);   // as close, behind
+        eC.IsInBossAlerttRegion();
+        Assert.False(ai.isTargetInAttackRegion);
+        PutPlayer(10f, 29f);
+        Assert.False(eC.IsInBossAlerttRegion());
+
+        PutPlayer(-3f, 11f);
+        TestScene.Frames(3);
+        Assert.True(eC.transform.position.z < 20f);
+
+        PutPlayer(0f, -20f);   // out of the region: back to its spawn, then asleep
+        TestScene.Frames(40);
+        Assert.False(eC.gameObject.activeSelf);
+        Assert.Equal(new Vector3(-3f, 0f, 20f), eC.transform.position, new Vector3Near(0.5f));
+    }
+
+    [Fact]
+    public void BarnAttacker_HitsBarnUnlessPlayerSeenAndReachable()
+    {
+        TestScene.Start("story", 3);   // guard the barn: the attacker comes
+        GameInstance.Instance().OnBack();
+        EnemyController eC = FindEnemy("EnemyBarn");
+        TestScene.Frames(60);
+        Assert.True(SoundManager.Instance().GetPlayCount(105) > 0);   // the barn is hit
+        Assert.Equal(1f, RunData.hpPercent, 3);
+
+        PutPlayer(eC.transform.position.x + 1.5f, eC.transform.position.z);
+        GameObject wall = new GameObject("Wall");
+        wall.transform.position = eC.transform.position + new Vector3(0.9f, 0f, 0f);
+        wall.AddComponent<BoxCollider>().size = new Vector3(0.2f, 4f, 4f);
+        TestScene.Frames(20);
+        Assert.Equal(1f, RunData.hpPercent, 3);   // the wall hides the player: still the barn
+
+        Object.Destroy(wall);
+        TestScene.Frames(20);
+        Assert.True(RunData.hpPercent < 1f);
+    }
+
+    [Fact]
+    public void AttackStyle_ByAttackRadius_RemoteShellHitsOnLanding()
+    {
+        StartInRegion();
+        EnemyController eC = FindEnemy("EnemyClose");
+        eC.alertRadius = 0f;   // its own AI stays idle
+        PutPlayer(-3f, 21.5f);
+        Assert.False(eC.IsRemoteAttack());
+        eC.AttackPlayer();
+        Assert.Equal(0.98f, RunData.hpPercent, 3);   // close: at once
+
+        eC.attackRadius = 3.5f;
+        Assert.True(eC.IsRemoteAttack());
+        PutPlayer(-3f, 23.5f);
+        eC.AttackPlayer();
+        Assert.Equal(1, ActiveCount<EnemyAttackShell>());
+        Assert.Equal(0.98f, RunData.hpPercent, 3);
+        TestScene.Frames(3);
+        Assert.Equal(0.96f, RunData.hpPercent, 3);
+        Assert.Equal(0, ActiveCount<EnemyAttackShell>());   // back in its pool
+
+        eC.AttackPlayer();
+        PutPlayer(-3f, 11f);   // moved away before it lands: a miss
+        TestScene.Frames(3);
+        Assert.Equal(0.96f, RunData.hpPercent, 3);
+        Assert.Equal(0, ActiveCount<EnemyAttackShell>());
+    }
+
+    [Fact]
+    public void Damage_TruncatedForHurtAndNumbers()
+    {
+        StartInRegion();
+        EnemyController eC = FindEnemy("EnemyClose");   // health 20
+        eC.OnAttacked(Swc.BPC.transform, Vector3.forward, 1f, 0.5f, AttackEffect.NONE);
+        Assert.Equal(0, RunData.hurt);
+        Assert.DoesNotContain("NumEffect", Scene.Screen());
+        Assert.Equal(0.975f, Swc.UIRoot3DTf.GetComponentInChildren<UISlider>().value, 3);
+        eC.OnAttacked(Swc.BPC.transform, Vector3.forward, 1f, 2.7f, AttackEffect.NONE);
+        Assert.Equal(2, RunData.hurt);
+        Assert.Contains("NumEffect: -2", Scene.Screen());
+        Assert.False(eC.IsDied());
+        eC.OnAttacked(Swc.BPC.transform, Vector3.forward, 1f, 100f, AttackEffect.NONE);
+        Assert.True(eC.IsDied());
+        Assert.False(new Enemy(0, 0).OnDamage(0f));
+    }
+
+    [Fact]
+    public void Drops_RolledFromRates_ChestOnlyWithParts_FoodAlways()
+    {
+        StartInRegion();
+        GameData.Instance().settingData.tutorial_Weapon_Over = true;
+        float[] rate = EnemyDropRateData.enemyDrapRatas[0].rate;
+        for (int i = 0; i < rate.Length; i++)
+        {
+            rate[i] = 0f;
+        }
+
+        EnemyController eC = FindEnemy("EnemyClose");
+        eC.OnAttacked(Swc.BPC.transform, Vector3.forward, 1f, 100f, AttackEffect.NONE);
+        TestScene.Frames((int)(EnemyAI.DIE_TIME / 0.1f) + 1);
+        Assert.Equal(0, ActiveCount<ChestController>());
+        Assert.Equal(0, GameData.Instance().depotData.parts.Sum());
+        Assert.Equal(1, ActiveCount<FoodController>());
+
+        rate[7] = 1f;   // enemy 1 adds x1
+        eC = FindEnemy("EnemyRemote");
+        eC.OnAttacked(Swc.BPC.transform, Vector3.forward, 1f, 100f, AttackEffect.NONE);
+        TestScene.Frames((int)(EnemyAI.DIE_TIME / 0.1f) + 1);
+        Assert.Equal(1, ActiveCount<ChestController>());
+        Assert.Equal(1, GameData.Instance().depotData.parts[7]);
+        Assert.Equal(1, GameData.Instance().depotData.parts.Sum());
+
+        PutPlayer(eC.transform.position.x, eC.transform.position.z);   // walks over the chest and food
+        TestScene.Frames(1);
+        Assert.Equal(0, ActiveCount<ChestController>());
+        Assert.Equal(1, ActiveCount<FoodController>());
+    }
+
+    class Vector3Near : System.Collections.Generic.IEqualityComparer<Vector3>
+    {
+        readonly float d;
+        public Vector3Near(float d) { this.d = d; }
+        public bool Equals(Vector3 a, Vector3 b) { return (a - b).magnitude <= d; }
+        public int GetHashCode(Vector3 v) { return 0; }
+    }
+}

@@ -1,0 +1,136 @@
+// Panels: the daily bonus (J8) through the menu's button and the panel's claim, then its rules, and
+// the play HUD that every play job shows.
+using UnityEngine;
+using Xunit;
+
+public class PanelsTests
+{
+    static DailyBonusPanelManager StartMenuOnBonusDay(int dailyBonusDays)
+    {
+        TestScene.SetUp();
+        GameInstance.Instance();
+        Application.LoadLevel(Scene.MENU);
+        TestScene.Frames(1);
+        PermanentData pd = GameData.Instance().permanentData;
+        pd.dailyBonusDays = dailyBonusDays;
+        pd.isDailyBonused = false;
+        Scene.Send("MenuPanel", "OnDailyBonus", null);
+        TestScene.Frames(5);
+        return ResourceMgr.Instance().dailyBonusPanel_GameObject.GetComponent<DailyBonusPanelManager>();
+    }
+
+    static bool Lit(int slot)
+    {
+        return GameObject.Find("BonusToday" + slot) != null;
+    }
+
+    static bool Received(int slot)
+    {
+        return GameObject.Find("BonusReceived" + slot) != null;
+    }
+
+    // J8: day 3 pays its gems once; the slot turns from lit to received and the icon lands back in the pool.
+    [Fact]
+    public void J8_ClaimingDay3GivesGemsAndBlocksASecondClaim()
+    {
+        StartMenuOnBonusDay(3);
+        PermanentData pd = GameData.Instance().permanentData;
+        Assert.True(Received(0) && Received(1) && Lit(2));
+        Assert.False(Lit(3) || Received(3));
+        int gems = pd.gemNum;
+        int coins = pd.coinNum;
+
+        Scene.Send("DailyBonusPanel", "OnClaim", null);
+        Assert.Equal(gems + 150, pd.gemNum);
+        Assert.Equal(coins, pd.coinNum);
+        Assert.True(pd.isDailyBonused);
+        Assert.Equal(1, pd.dailyBonusTimes);
+        Assert.True(Received(2) && !Lit(2));
+        Assert.Equal(1, DynamicBonusEffect.Instance().FlyingNum);
+        TestScene.Frames(15);
+        Assert.Equal(0, DynamicBonusEffect.Instance().FlyingNum);
+        Assert.Contains("Gems: " + pd.gemNum, Scene.Screen());
+
+        Scene.Send("DailyBonusPanel", "OnClaim", null);
+        Assert.Equal(gems + 150, pd.gemNum);
+        Assert.Equal(1, pd.dailyBonusTimes);
+    }
+
+    // The slot of today is (dailyBonusDays - 1) % 7: day 8 starts the week again, day 14 lights both last-day slots.
+    [Theory]
+    [InlineData(1, 0)]
+    [InlineData(8, 0)]
+    [InlineData(5, 4)]
+    [InlineData(14, 6)]
+    public void BonusDayIndexFollowsDailyBonusDays(int days, int slot)
+    {
+        StartMenuOnBonusDay(days);
+        for (int i = 0; i < 8; i++)
+        {
+            bool today = i == slot || (slot == 6 && i == 7);
+            Assert.Equal(today, Lit(i));
+            Assert.Equal(i < slot, Received(i));
+        }
+    }
+
+    [Fact]
+    public void BackIsRefusedUntilClaimed()
+    {
+        DailyBonusPanelManager panel = StartMenuOnBonusDay(2);
+        Scene.Send("DailyBonusPanel", "IOnBack", null);
+        TestScene.Frames(5);
+        Assert.True(panel.IsShowing);
+        Assert.True(GameInstance.Instance().IsPause());
+
+        Scene.Send("DailyBonusPanel", "OnClaim", null);
+        Scene.Send("DailyBonusPanel", "IOnBack", null);
+        TestScene.Frames(5);
+        Assert.False(panel.IsShowing);
+        Assert.False(panel.gameObject.activeSelf);
+        Assert.False(GameInstance.Instance().IsPause());
+    }
+
+    // Day 7 pays 300 gems and a box of 2 (parts 10..13 or hamburgers), whose dialog tells what it held;
+    // a tap on another day's slot pays nothing.
+    [Fact]
+    public void LastDayPaysGemsAndABox()
+    {
+        DailyBonusPanelManager panel = StartMenuOnBonusDay(7);
+        PermanentData pd = GameData.Instance().permanentData;
+        DepotData depot = GameData.Instance().depotData;
+        int gems = pd.gemNum;
+        int hamburgers = pd.hamburger;
+
+        panel.GetBouns(3, Vector3.zero);
+        Assert.False(pd.isDailyBonused);
+
+        Scene.Send("DailyBonusPanel", "OnClaim", null);
+        Assert.Equal(gems + 300, pd.gemNum);
+        int parts = depot.parts[10] + depot.parts[11] + depot.parts[12] + depot.parts[13];
+        Assert.Equal(2, parts + pd.hamburger - hamburgers);
+        Assert.True(Received(6) && Received(7));
+
+        TestScene.Frames(15);
+        UILabel boxText = GameObject.Find("BoxDlgText").GetComponent<UILabel>();
+        Assert.StartsWith("The box holds 2 ", boxText.text);
+        Assert.True(GameInstance.Instance().IsPause());
+    }
+
+    // The play HUD shows HP, hunger, the day and the challenge task as a player sees them.
+    [Fact]
+    public void PlayHudShowsHpHungerDayAndTask()
+    {
+        TestScene.Start("endless");
+        TestScene.Frames(5);
+        MTask task = GameInstance.Instance().TaskMgr.challengeTaskMgr.CurTask;
+        string screen = Scene.Screen();
+        Assert.Contains("HPLabel: HP 100%", screen);
+        Assert.Contains("HungerLabel: Hunger 100%", screen);
+        Assert.Contains("Day: Day 1", screen);
+        Assert.Contains("TaskTitle: " + task.Title, screen);
+
+        GameData.Instance().gRunningData.hungerPercent = 0.45f;
+        TestScene.Frames(1);
+        Assert.Contains("HungerLabel: Hunger 45%", Scene.Screen());
+    }
+}

@@ -1,0 +1,286 @@
+// Widgets: distance hiding (J16), grid layers (J17), the navigation track (J18), the ask dialog
+// (J21), pop-up panels (J22), the pulsing button (J23), the old touch UI (J24, J25), then the
+// rules they rest on.
+using System;
+using HackBase;
+using UnityEngine;
+using Xunit;
+
+public class WidgetsTests
+{
+    static BullPlayerController Bull
+    {
+        get { return SimulatorWorldController.instance.BPC; }
+    }
+
+    static int CellLayer(int cell)
+    {
+        return LayerMask.NameToLayer(cell.ToString());
+    }
+
+    // J16: the villagers 60 away are hidden at the first check, shown when the bull comes within 50
+    // and hidden again once it leaves (a check each second).
+    [Fact]
+    public void J16_VillagerOutOfRangeIsHiddenAndShownBackInRange()
+    {
+        TestScene.Start("endless");
+        GameObject villager = GameObject.Find("AI_People_HideNode0").transform.GetChild(0).gameObject;
+        Assert.False(villager.activeSelf);
+
+        Bull.transform.position = new Vector3(0f, 0f, -30f);
+        TestScene.Frames(10);
+        Assert.True(villager.activeSelf);
+
+        Bull.transform.position = new Vector3(0f, 0f, 0f);
+        TestScene.Frames(10);
+        Assert.False(villager.activeSelf);
+    }
+
+    // J17: cells that are not neighbours stop colliding; the barn at (30, 30) is in column 2, row 1.
+    [Fact]
+    public void J17_FarCellsIgnoreEachOtherAndTheBarnTakesItsCellLayer()
+    {
+        TestScene.Start("endless");
+        Assert.Equal(CellLayer(6), GameObject.Find("Barn").layer);
+        Assert.True(Physics.GetIgnoreLayerCollision(CellLayer(0), CellLayer(2)));
+        Assert.True(Physics.GetIgnoreLayerCollision(CellLayer(3), CellLayer(12)));
+        Assert.False(Physics.GetIgnoreLayerCollision(CellLayer(0), CellLayer(5)));
+        Assert.False(Physics.GetIgnoreLayerCollision(CellLayer(6), CellLayer(6)));
+    }
+
+    // J18: three p0/p1 lines; the track starts on line 1 (30 long), then line 2 (50), then line 0 (40).
+    [Fact]
+    public void J18_TrackLinesAndLengthsComeFromTheDrawLineChildren()
+    {
+        TestScene.Start("endless");
+        Assert.Equal(3, Navigation.lineCount);
+        Assert.Equal(20f, Navigation.lines[0].endPosition.x, 3);
+        Assert.Equal(-70f, Navigation.lines[1].endPosition.z, 3);
+        Assert.Equal(new float[] { 40f, 30f, 50f }, Array.ConvertAll(Navigation.lines, l => (float)Math.Round(l.length, 3)));
+        Assert.Equal(new float[] { 80f, 0f, 30f }, Array.ConvertAll(Navigation.trackLengths, f => (float)Math.Round(f, 3)));
+        Assert.Equal(120f, Navigation.totalLength, 3);
+    }
+
+    // J21: a question pauses, YES runs its callback, and the end of the close tween resumes.
+    [Fact]
+    public void J21_YesRunsItsCallbackAndCloseOverResumes()
+    {
+        TestScene.Start("endless");
+        AskDlgManager dlg = DynamicBonusEffect.Instance().boxDlgMgr;
+        bool yes = false;
+        dlg.delegate_YES = delegate { yes = true; };
+        dlg.OnShow("Open the box?");
+        Assert.True(GameInstance.Instance().IsPause());
+        Assert.Contains("Open the box?", Scene.Screen());
+        Assert.NotNull(GameObject.Find("BoxDlgYES"));
+        Assert.Null(GameObject.Find("BoxDlgOK"));
+        TestScene.Frames(5);
+
+        Scene.Send("BoxDlg", "OnYES", null);
+        Assert.True(yes);
+        Assert.True(GameInstance.Instance().IsPause());
+        TestScene.Frames(5);
+        Assert.False(GameInstance.Instance().IsPause());
+        Assert.False(dlg.gameObject.activeSelf);
+        Assert.False(dlg.IsShowing);
+    }
+
+    // J22: the pause button shows the panel (paused, a second show refused); back hides it and resumes.
+    [Fact]
+    public void J22_ShownPanelPausesRefusesASecondShowAndHidingResumes()
+    {
+        TestScene.Start("endless");
+        PausePanelManager pause = SimulatorWorldController.instance.pausePanelMgr;
+        Scene.Send("SimulatorWorld", "OnPuase", null);
+        Assert.True(GameInstance.Instance().IsPause());
+        Assert.Contains("PAUSED", Scene.Screen());
+        Assert.False(pause.OnShow());
+        TestScene.Frames(5);
+
+        Scene.Send("SimulatorWorld", "OnBackTest", null);
+        Assert.False(GameInstance.Instance().IsPause());
+        Assert.True(pause.gameObject.activeSelf);
+        TestScene.Frames(5);
+        Assert.False(pause.gameObject.activeSelf);
+        Assert.True(pause.OnShow());
+    }
+
+    // J23: the start button pulses; a press holds its size, the release pulses on, after EndAnimation it does not.
+    [Fact]
+    public void J23_PulseScalesAndAPressPausesIt()
+    {
+        TestScene.Start("endless");
+        Transform btn = GameObject.Find("TouchStart").transform;
+        Scene.Send("TouchStart", "StartAnimation", null);
+        TestScene.Frames(3);
+        Assert.InRange(btn.localScale.x, 1.01f, 1.2f);
+
+        Scene.Send("TouchStart", "OnPress", "true");
+        float held = btn.localScale.x;
+        TestScene.Frames(2);
+        Assert.Equal(held, btn.localScale.x);
+
+        Scene.Send("TouchStart", "OnPress", "false");
+        TestScene.Frames(2);
+        Assert.NotEqual(held, btn.localScale.x);
+
+        Scene.Send("TouchStart", "EndAnimation", null);
+        Scene.Send("TouchStart", "OnPress", "true");
+        Scene.Send("TouchStart", "OnPress", "false");
+        held = btn.localScale.x;
+        TestScene.Frames(2);
+        Assert.Equal(held, btn.localScale.x);
+    }
+
+    // J24: an attack click disables the button while its mask fills over the 1 s cool-down.
+    [Fact]
+    public void J24_AttackClickDisablesTheButtonUntilItsCoolDownFills()
+    {
+        TestScene.Start("endless");
+        UIButton btn = GameObject.Find("TouchAttack").GetComponent<UIButton>();
+        UISprite mask = GameObject.Find("TouchAttackMask").GetComponent<UISprite>();
+        Scene.Send("TouchAttack", "OnClick", null);
+        Assert.False(btn.isEnabled);
+        TestScene.Frames(5);
+        Assert.False(btn.isEnabled);
+        Assert.InRange(mask.fillAmount, 0.4f, 0.6f);
+        TestScene.Frames(5);
+        Assert.True(btn.isEnabled);
+        Assert.False(mask.gameObject.activeSelf);
+    }
+
+    // J25: start resumes play, the view button moves the camera, unbeatable makes hits harmless for 5 s.
+    [Fact]
+    public void J25_EachTouchButtonReachesItsTarget()
+    {
+        TestScene.Start("endless");
+        GameInstance.Instance().Pause();
+        Scene.Send("TouchStart", "OnPress", "true");
+        Assert.False(GameInstance.Instance().IsPause());
+
+        TestScene.Frames(1);
+        float cameraY = Camera.mainCamera.transform.position.y;
+        Scene.Send("TouchView", "OnPress", "true");
+        Assert.True(Camera.mainCamera.transform.position.y > cameraY + 10f);
+
+        GRunningData rData = GameData.Instance().gRunningData;
+        Scene.Send("TouchUnbeatable", "OnPress", "true");
+        float hp = rData.hpPercent;
+        Bull.OnAttacked(null, Vector3.forward, 1f, 30f, AttackEffect.NONE);
+        Assert.Equal(hp, rData.hpPercent);
+        TestScene.Frames(51);
+        hp = rData.hpPercent;
+        Bull.OnAttacked(null, Vector3.forward, 1f, 30f, AttackEffect.NONE);
+        Assert.Equal(hp - 0.3f, rData.hpPercent, 3);
+    }
+
+    // A moving body out of range stays shown until it slows down; the low tier keeps only every
+    // fourth person of node 0 and never shows the others again.
+    [Fact]
+    public void HidingWaitsForMovingBodiesAndLowTierThinsPeople()
+    {
+        TestScene.Start("endless");
+        HideManager hm = SimulatorWorldController.instance.hideManager;
+        HideNode node = new GameObject("Crates").AddComponent<HideNode>();
+        GameObject crate = new GameObject("Crate");
+        crate.transform.parent = node.transform;
+        crate.transform.position = new Vector3(0f, 0f, 80f);
+        Rigidbody body = crate.AddComponent<Rigidbody>();
+        body.velocity = new Vector3(0f, 0f, 5f);
+        hm.Dynamic_HideNode0 = node;
+        hm.Init();
+        TestScene.Frames(11);
+        Assert.True(crate.activeSelf);
+        body.velocity = Vector3.zero;
+        TestScene.Frames(10);
+        Assert.False(crate.activeSelf);
+
+        PerformanceUtil.IsLowConfigure = true;
+        try
+        {
+            TestScene.Start("endless");
+            Transform people = GameObject.Find("AI_People_HideNode0").transform;
+            Assert.False(people.GetChild(1).gameObject.activeSelf);
+            Bull.transform.position = new Vector3(0f, 0f, -55f);
+            TestScene.Frames(11);
+            Assert.True(people.GetChild(0).gameObject.activeSelf);
+            Assert.False(people.GetChild(1).gameObject.activeSelf);
+        }
+        finally
+        {
+            PerformanceUtil.IsLowConfigure = false;
+        }
+    }
+
+    // Cells count from the top left; a point just outside the left edge still rounds into column 0,
+    // a point beyond the right edge has no cell.
+    [Theory]
+    [InlineData(-150f, 150f, 0)]
+    [InlineData(150f, -150f, 15)]
+    [InlineData(-201f, 150f, 0)]
+    [InlineData(50f, 50f, 6)]
+    [InlineData(150f, -250f, -1)]
+    public void ObjectLayerFollowsTheCellOfItsPosition(float x, float z, int cell)
+    {
+        TestScene.Start("endless");
+        GameObject barn = GameObject.Find("Barn");
+        barn.transform.position = new Vector3(x, 0f, z);
+        if (cell < 0)
+        {
+            Assert.Throws<IndexOutOfRangeException>(() => ObjectLayerManager.UpdateLayer());
+            return;
+        }
+        ObjectLayerManager.UpdateLayer();
+        Assert.Equal(CellLayer(cell), barn.layer);
+    }
+
+    // NO runs only its own callback; without the close animation the dialog stays up and the game
+    // paused until CloseOver.
+    [Fact]
+    public void AnswerRunsOnlyItsCallbackAndNoCloseAnimationWaitsForCloseOver()
+    {
+        TestScene.Start("endless");
+        AskDlgManager dlg = DynamicBonusEffect.Instance().boxDlgMgr;
+        string answer = "";
+        dlg.delegate_YES = delegate { answer += "yes"; };
+        dlg.delegate_NO = delegate { answer += "no"; };
+        dlg.OnShow("Open the box?", true, false);
+        Scene.Send("BoxDlg", "OnNO", null);
+        Assert.Equal("no", answer);
+        Assert.False(dlg.IsShowing);
+        TestScene.Frames(10);
+        Assert.True(dlg.gameObject.activeSelf);
+        Assert.True(GameInstance.Instance().IsPause());
+        dlg.CloseOver();
+        Assert.False(GameInstance.Instance().IsPause());
+    }
+
+    // Showing the backpack on an entry springs its row grid there: entries 0 and 1 both give x 2.
+    [Theory]
+    [InlineData(0, 2f)]
+    [InlineData(1, 2f)]
+    [InlineData(3, -498f)]
+    public void ShowOnEntrySpringsTheGridToIt(int id, float x)
+    {
+        TestScene.Start("endless");
+        GameInstance.Instance().OnDepotShow(id);
+        BackpackPanelManager panel = ResourceMgr.Instance().backpackPanel_GameObject.GetComponent<BackpackPanelManager>();
+        TestScene.Frames(25);
+        Assert.Equal(x, panel.weaponScrollPanel.transform.localPosition.x, 2);
+    }
+
+    // A second collide click during the cool-down does nothing: the bull charges once.
+    [Fact]
+    public void ClicksDuringTheCoolDownAreIgnored()
+    {
+        TestScene.Start("endless");
+        float z = Bull.transform.position.z;
+        Scene.Send("TouchCollide", "OnClick", null);
+        Scene.Send("TouchCollide", "OnClick", null);
+        Assert.Equal(z + 3f, Bull.transform.position.z, 3);
+        TestScene.Frames(31);
+        Assert.True(GameObject.Find("TouchCollide").GetComponent<UIButton>().isEnabled);
+        Scene.Send("TouchCollide", "OnClick", null);
+        Assert.Equal(z + 6f, Bull.transform.position.z, 3);
+    }
+}
