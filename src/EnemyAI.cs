@@ -37,7 +37,7 @@ public class EnemyAI
     // attack: the blow lands after ATTACK_HIT_TIME, the next attack may start after ATTACK_TIME
     public const float ATTACK_HIT_TIME = 0.5f;
     public const float ATTACK_TIME = 1.5f;
-    // knocked down: the body lies this long before getting up
+    // knocked down: the body lies this long (and is not held) before getting up
     public const float RAGDOLL_TIME = 2f;
     // killed: the body lies this long before it goes and drops its loot
     public const float DIE_TIME = 2f;
@@ -191,7 +191,7 @@ public class EnemyAI
     {
         if (eC.IsRagdoll)
         {
-            if (stateTime >= RAGDOLL_TIME)
+            if (stateTime >= RAGDOLL_TIME && !eC.IsJointByPlayer())
             {
                 eC.OnCloseRagdoll();
             }

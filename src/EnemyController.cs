@@ -270,7 +270,7 @@ public class EnemyController : HumanController
 	{
 		SimulatorWorldController.instance.IHM.Attack (this, transform, target, strength, damage);
 		
-		if (TALSALIOUtil.IsTheChildOfParent (transform, "Bull")) {
+		if (TALSALIOUtil.IsTheChildOfParent (target, "Bull")) {
 			SimulatorWorldController.instance.InfPanelManager.talkingDlgMgr.ShowOuter(isBoss?16:10);
 		} 
 	}

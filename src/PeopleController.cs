@@ -35,6 +35,13 @@ public class PeopleController : IInteract
         get { return rC.rootTf.rigidbody; }
     }
 
+    /// True while the player holds the body (a joint to it).
+    public bool IsJointByPlayer()
+    {
+        SpringJoint springJoint = RagdollRigidbody.GetComponent<SpringJoint>();
+        return springJoint != null && springJoint.connectedBody != null;
+    }
+
     public Vector3 ActualPot
     {
         get { return IsRagdoll ? rC.rootTf.position : transform.position; }

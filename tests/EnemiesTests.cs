@@ -39,6 +39,13 @@ public class EnemiesTests
         TestScene.Frames(1);
     }
 
+    /// The bubble says one of the three lines of event id.
+    static void AssertTalk(int id)
+    {
+        string said = GameObject.Find("Talk").GetComponent<UILabel>().text;
+        Assert.Contains(said, Enumerable.Range(0, 3).Select(r => CTalkingData.GetCTalkingData_Outer(id, r).m_Dsp));
+    }
+
     static int ActiveCount<T>() where T : Component
     {
         return Object.FindObjectsOfType<T>().Length;
@@ -88,18 +95,26 @@ public class EnemiesTests
         Assert.Equal(1, SoundManager.Instance().GetPlayCount(12));
         TestScene.Frames(5);
         Assert.True(Swc.BPC.transform.position.z > 1.8f);   // knocked away
-        Assert.Contains("Talk", Scene.Screen());
+        AssertTalk(15);
 
-        for (int turn = 2; turn <= fBC.maxFailTimes; turn++)
+        // grabbed with the tongue and carried out of the ring, it loses a round
+        for (int turn = 2; turn <= fBC.maxFailTimes + 1; turn++)
         {
-            fBC.transform.position = new Vector3(-40f, 0f, 25f);
+            PutPlayer(-35f, 0f);
+            Scene.Send("SimulatorWorld", "OnTongue", null);
+            Assert.True(fBC.IsRagdoll);
+            PutPlayer(-15f, 0f);
             TestScene.Frames(1);
+            if (turn > fBC.maxFailTimes)
+            {
+                break;
+            }
             Assert.Equal("FightBull FIGHT TURN " + turn, Swc.IHM.Message);
+            Scene.Send("SimulatorWorld", "OnTongue", null);   // let go
             TestScene.Frames(51);
-            Assert.Equal(fBC.RangeCenterPot, fBC.transform.position);
+            Assert.False(fBC.IsRagdoll);
+            Assert.Equal(fBC.RangeCenterPot, fBC.ActualPot);
         }
-        fBC.transform.position = new Vector3(-40f, 0f, 25f);
-        TestScene.Frames(1);
         Assert.Equal("FightBull FIGHT VICTORY", Swc.IHM.Message);
         Assert.False(fBC.gameObject.activeSelf);
         Assert.Equal(fBC.maxFailTimes, GameInstance.Instance().AchMgr.GetAch(1).CurNum);
@@ -203,6 +218,7 @@ public class EnemiesTests
         Assert.False(eC.IsRemoteAttack());
         eC.AttackPlayer();
         Assert.Equal(0.98f, RunData.hpPercent, 3);   // close: at once
+        AssertTalk(10);
 
         eC.attackRadius = 3.5f;
         Assert.True(eC.IsRemoteAttack());
