@@ -73,6 +73,12 @@ public static partial class Scene
         barnAttacker.gameObject.SetActive(false);
         swc.barnController.attackers.Add(barnAttacker);
 
+        // the boss waits (inactive) until the assassination starts
+        EnemyController boss = NewEnemy("EnemyBoss", lvTf, new Vector3(-20f, 0f, 30f), 4, 2);
+        boss.isBoss = true;
+        boss.gameObject.SetActive(false);
+        swc.lvEditor.assassins.Add(boss);
+
         BuildArena(swc.transform, new Vector3(-40f, 0f, 0f));
 
         // villagers far off, hidden by distance

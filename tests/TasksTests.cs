@@ -59,6 +59,17 @@ public class TasksTests
         Assert.True(diary.IsPass);
     }
 
+    // J6: a defense level brings the barn attackers, an assassination level the boss.
+    [Theory]
+    [InlineData(3, "EnemyBarn", "EnemyBoss")]
+    [InlineData(5, "EnemyBoss", "EnemyBarn")]
+    public void LevelTaskStartsItsCondition(int diaryId, string comes, string staysAway)
+    {
+        TestScene.Start("story", diaryId);
+        Assert.NotNull(GameObject.Find(comes));
+        Assert.Null(GameObject.Find(staysAway));
+    }
+
     // J7: claiming a finished daily task pays it, marks it and the mark survives Save/Load.
     [Fact]
     public void ClaimedDailyTaskIsPaidMarkedAndSaved()
