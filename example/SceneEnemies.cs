@@ -27,11 +27,11 @@ public static partial class Scene
         hpProgress.hp_Slider = slider.AddComponent<UISlider>();
         EngineHost.RegisterPrefab("Enemy/HPProgress", hp);
 
-        foreach (string name in ResourceMgr.FOOD_NAMES)
+        for (int i = 0; i < ResourceMgr.FOOD_NUM; i++)
         {
-            GameObject food = new GameObject(name);
-            food.AddComponent<FoodController>();
-            EngineHost.RegisterPrefab("Food/" + name, food);
+            GameObject food = new GameObject(ResourceMgr.FOOD_NAMES[i]);
+            food.AddComponent<FoodController>().Id = i;   // the pool it goes back to
+            EngineHost.RegisterPrefab("Food/" + food.name, food);
         }
 
         GameObject chest = new GameObject("Chest");
@@ -64,7 +64,6 @@ public static partial class Scene
         EnemyController patrol = NewEnemy("EnemyPatrol", region.enemysTf, new Vector3(-8f, 0f, 15f), 2, 1);
         patrol.enemyRegion = region;
         patrol.patrolRoute = region.patrolRoute;
-        patrol.GetComponent<EnemyProperty>().isPatrol = true;
 
         // the barn attacker waits (inactive) until the barn is attacked
         EnemyController barnAttacker = NewEnemy("EnemyBarn", lvTf, new Vector3(45f, 0f, 30f), 3, 0);
@@ -144,7 +143,6 @@ public static partial class Scene
     /// The arena bull standing in the centre of its ring.
     static void BuildArena(Transform parent, Vector3 centre)
     {
-        NewNode("Ring", parent, centre);
         GameObject bull = NewWorldObject("FightBull", parent, centre, new Vector3(1.5f, 2f, 3f));
         bull.AddComponent<Rigidbody>();
         RagdollController rC = NewRagdollModel(bull.transform, 1f);

@@ -15,17 +15,9 @@ public class AnimationPanel : MonoBehaviour, IPanel
         get { return showing; }
     }
 
-    public void IOnShow()
-    {
-    }
-
     public bool IOnBack()
     {
         return _OnBack();
-    }
-
-    public void IOnClose()
-    {
     }
 
     public virtual bool _OnBack()

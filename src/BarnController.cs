@@ -9,14 +9,13 @@ public class BarnController : IInteract
 {
     // the enemies (isAttackBarn) that come when the barn is attacked
     public List<EnemyController> attackers = new List<EnemyController>();
-    public Transform attackedPotTf;
 
     int killEnemyNum;
 
     /// Where shells aimed at the barn go.
     public Vector3 AttackedPot
     {
-        get { return attackedPotTf != null ? attackedPotTf.position : collider.bounds.center; }
+        get { return collider.bounds.center; }
     }
 
     public void StartAttacked()

@@ -26,7 +26,6 @@ public class BullAI
     public float walk_Speed_Treshold = 0.3f;
     public float run_Speed_Treshold = 4f;
 
-    int id;
     FightBullController fBC;
 
     public AniName aniName;
@@ -37,16 +36,12 @@ public class BullAI
 
     public BullAI(int id, FightBullController fBC)
     {
-        this.id = id;
         this.fBC = fBC;
         aniName.idle = "idle";
         aniName.walk = "walk";
         aniName.run = "run";
-        aniName.escape = "escape";
         aniName.attack = "attack_a";
         aniName.alert = "alert";
-        aniName.die = "die";
-        aniName.scare = "tremble";
     }
 
     public void Update()

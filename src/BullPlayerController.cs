@@ -46,11 +46,6 @@ public class BullPlayerController : IInteract
         get { return groundY; }
     }
 
-    public int WeaponType
-    {
-        get { return weaponType; }
-    }
-
     /// The body held on the tongue, or null.
     public Rigidbody GrabbedBody
     {
@@ -163,7 +158,6 @@ public class BullPlayerController : IInteract
         GameData.Instance().permanentData.hamburger--;
         AddHpAndHunger_ByPercent(Setting.hamburgerHpPercent, Setting.hamburgerHungerPercent);
         SimulatorWorldController.instance.InfPanelManager.talkingDlgMgr.ShowOuter(TalkingManager.EAT_FOOD);
-        PlayPanel.Instance().UpdateUI_HpAndHunger();
     }
 
     public void OnResetPosition()
@@ -217,13 +211,10 @@ public class BullPlayerController : IInteract
         switch (objectType)
         {
             case MainInteractObjectType.PEOPLE:
-                iHM.AttackComplexObject("People", transform, target, dir, strength, damage, AttackEffect.KNOCK_DOWN, onceAttackedObjects);
-                break;
             case MainInteractObjectType.ENEMY:
-                iHM.AttackComplexObject("Enemy", transform, target, dir, strength, damage, hitEffect, onceAttackedObjects);
-                break;
             case MainInteractObjectType.FIGHTBULL:
-                iHM.AttackComplexObject("FightBull", transform, target, dir, strength, damage, AttackEffect.KNOCK_DOWN, onceAttackedObjects);
+                iHM.AttackComplexObject(target.name, transform, target, dir, strength, damage,
+                    objectType == MainInteractObjectType.ENEMY ? hitEffect : AttackEffect.KNOCK_DOWN, onceAttackedObjects);
                 break;
             case MainInteractObjectType.CAR:
             case MainInteractObjectType.GASBUCKET:

@@ -13,18 +13,14 @@ public class ChestController : MonoBehaviour
 
     public void IReset()
     {
-        dBData = null;
         gameObject.SetActiveRecursively(false);
     }
 
-    /// The parts of this chest, taken from the pool on first ask.
+    /// Fresh empty parts for this drop, taken from the pool (a chest not shown hands them back).
     public DBData GetDBData()
     {
-        if (dBData == null)
-        {
-            dBData = DynamicBonusEffect.Instance().pool_DBData.Obtain();
-            dBData.Reset();
-        }
+        dBData = DynamicBonusEffect.Instance().pool_DBData.Obtain();
+        dBData.Reset();
         return dBData;
     }
 
@@ -50,7 +46,7 @@ public class ChestController : MonoBehaviour
     void Update()
     {
         BullPlayerController bPC = SimulatorWorldController.instance.BPC;
-        if (GameInstance.Instance().IsPause() || bPC == null || dBData == null)
+        if (GameInstance.Instance().IsPause() || bPC == null)
         {
             return;
         }
@@ -63,16 +59,6 @@ public class ChestController : MonoBehaviour
     void Open(BullPlayerController bPC)
     {
         dBData.type = DynamicEffectType.BOX;
-        dBData.internalType = DynamicEffectType.PARTS;
-        dBData.num = 0;
-        for (int i = dBData.weaponPartsNums.Length - 1; i >= 0; i--)
-        {
-            if (dBData.weaponPartsNums[i] > 0)
-            {
-                dBData.internalId = i;
-                dBData.num += dBData.weaponPartsNums[i];
-            }
-        }
         dBData.startPot = ToUIPot(transform.position);
         dBData.endPot = ToUIPot(bPC.ActualCenter);
         DynamicBonusEffect.Instance().StartAnimation(dBData);

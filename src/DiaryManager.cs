@@ -51,19 +51,18 @@ public class DiaryManager
 
     /// <summary>
     /// Buys a locked diary: spends its gem cost and saves when the gems suffice; otherwise
-    /// nothing changes and false is returned.
+    /// nothing changes.
     /// </summary>
-    public bool UnlockNewDiary(Diary diary)
+    public void UnlockNewDiary(Diary diary)
     {
         var permanent = GameData.Instance().permanentData;
         if (IsCanPlayDiary(diary) || permanent.gemNum < diary.GemCost)
         {
-            return false;
+            return;
         }
         permanent.AddGemNum(-diary.GemCost);
         diary.Record.m_Unlock = true;
         GameData.Instance().Save();
-        return true;
     }
 
     /// <summary>

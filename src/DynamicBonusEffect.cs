@@ -108,15 +108,15 @@ public class DynamicBonusEffect : MonoBehaviour
         switch (type)
         {
             case DynamicEffectType.COIN:
-                return "coin_icon";
+                return UISpriteName.COIN_ICON;
             case DynamicEffectType.GEM:
-                return "gem_icon";
+                return UISpriteName.GEM_REWARD_ICON;
             case DynamicEffectType.BOX:
-                return "box_icon";
+                return UISpriteName.BOX;
             case DynamicEffectType.HAMBURGER:
-                return "hamburger_icon";
+                return UISpriteName.HAMBURGER;
             default:
-                return "weapon_parts" + internalId;
+                return UISpriteName.PARTS + internalId;
         }
     }
 

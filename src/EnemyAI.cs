@@ -43,7 +43,6 @@ public class EnemyAI
     public const float DIE_TIME = 2f;
 
     protected EnemyController eC;
-    protected int id;
 
     public AniName aniName;
 
@@ -59,7 +58,6 @@ public class EnemyAI
     public EnemyAI(EnemyController eC, int id)
     {
         this.eC = eC;
-        this.id = id;
     }
 
     public virtual void InitAniName()
@@ -67,11 +65,7 @@ public class EnemyAI
         aniName.idle = "idle";
         aniName.walk = "walk";
         aniName.run = "run";
-        aniName.escape = "escape";
         aniName.attack = "attack";
-        aniName.alert = "alert";
-        aniName.die = "die";
-        aniName.scare = "scare";
     }
 
     public void Init()

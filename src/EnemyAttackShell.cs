@@ -18,7 +18,6 @@ public class EnemyAttackShell : MonoBehaviour
 
     public void IReset()
     {
-        eC = null;
         gameObject.SetActiveRecursively(false);
     }
 
@@ -32,7 +31,7 @@ public class EnemyAttackShell : MonoBehaviour
 
     void Update()
     {
-        if (GameInstance.Instance().IsPause() || eC == null)
+        if (GameInstance.Instance().IsPause())
         {
             return;
         }

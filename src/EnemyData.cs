@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
 /// An enemy kind at one level (Datas/EnemyData: id, lv, health, dropRateAdd): its full health and
@@ -26,13 +25,6 @@ public class EnemyData
 
     public static EnemyData GetEnemyData(int id, int lv)
     {
-        for (int i = 0; i < m_Datas.Count; i++)
-        {
-            if (m_Datas[i].id == id && m_Datas[i].lv == lv)
-            {
-                return m_Datas[i];
-            }
-        }
-        return null;
+        return m_Datas.Find(d => d.id == id && d.lv == lv);
     }
 }

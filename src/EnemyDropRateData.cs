@@ -1,5 +1,5 @@
+using System;
 using System.Globalization;
-using UnityEngine;
 
 /// <summary>
 /// Base drop rate of each weapon part for enemies of one level: row lv of Datas/EnemyDropRateData,
@@ -17,14 +17,8 @@ public class EnemyDropRateData
         enemyDrapRatas = new EnemyDropRateData[lines.Length];
         for (int lv = 0; lv < lines.Length; lv++)
         {
-            string[] values = lines[lv].Split(',');
-            EnemyDropRateData data = new EnemyDropRateData();
-            data.rate = new float[values.Length];
-            for (int i = 0; i < values.Length; i++)
-            {
-                data.rate[i] = float.Parse(values[i].Trim(), CultureInfo.InvariantCulture);
-            }
-            enemyDrapRatas[lv] = data;
+            enemyDrapRatas[lv] = new EnemyDropRateData();
+            enemyDrapRatas[lv].rate = Array.ConvertAll(lines[lv].Split(','), v => float.Parse(v, CultureInfo.InvariantCulture));
         }
     }
 }

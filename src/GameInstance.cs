@@ -268,11 +268,8 @@ public class GameInstance
     public void OnEndlessNextTipDlg()
     {
         SaveGame();
-        if (MainPanelManager.Instance() != null)
-        {
-            MainPanelManager.Instance().lvUpDlgMgr.OnShow("You lived " + GameData.Instance().gRunningData.dayTimes
-                + " days! Try the story levels in the diary too.", false);
-        }
+        MainPanelManager.Instance().lvUpDlgMgr.OnShow("You lived " + GameData.Instance().gRunningData.dayTimes
+            + " days! Try the story levels in the diary too.", false);
     }
 
     public void OnLvTaskPanelShow(LvTaskPanelManager lvTaskPanelMgr, bool fromBtn)

@@ -3,12 +3,8 @@
 /// </summary>
 public interface IPanel
 {
-    void IOnShow();
-
     /// <summary>
     /// True when the back press was handled (the panel closes).
     /// </summary>
     bool IOnBack();
-
-    void IOnClose();
 }

@@ -28,14 +28,6 @@ public class MainPanelManager : MonoBehaviour
         m_Instance = this;
     }
 
-    void OnDestroy()
-    {
-        if (m_Instance == this)
-        {
-            m_Instance = null;
-        }
-    }
-
     void Update()
     {
         UpdateUI();

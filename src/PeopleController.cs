@@ -98,10 +98,6 @@ public class PeopleController : IInteract
     {
         transform.position = initPot;
         transform.rotation = initRotation;
-        if (rigidbody != null)
-        {
-            rigidbody.velocity = Vector3.zero;
-        }
         pMC.PauseMove();
     }
 }

@@ -121,7 +121,7 @@ public class PeopleMoveController : MonoBehaviour
 
     void FixedUpdate()
     {
-        if (isMoving)
+        if (isMoving && !GameInstance.Instance().IsPause())
         {
             motor.Move(transform, rigidbody, walkSpeed);
         }

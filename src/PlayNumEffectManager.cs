@@ -22,23 +22,10 @@ public class PlayNumEffectManager : MonoBehaviour
     private List<NumEffect> m_Effects = new List<NumEffect>();
     private Stack<UILabel> m_FreeLabels = new Stack<UILabel>();
 
-    public void Init()
-    {
-        for (int i = m_Effects.Count - 1; i >= 0; i--)
-        {
-            Free(i);
-        }
-    }
-
     public void ShowEffect(int numType, int num, Vector3 pot, float delayTime)
     {
         // A number of 0 (e.g. a damage of 0.5 truncated) shows nothing.
         if (num <= 0)
-        {
-            return;
-        }
-        // a truncated damage of 0 shows no number (EnemyController.OnAttacked)
-        if (num == 0)
         {
             return;
         }

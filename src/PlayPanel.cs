@@ -35,7 +35,6 @@ public class PlayPanel : MonoBehaviour
     private float m_LvAnimLength;
     private float m_LvAnimPos;
     private int m_LvAnimLv;
-    private MTask m_HiddenTask;
 
     void Awake()
     {
@@ -76,7 +75,6 @@ public class PlayPanel : MonoBehaviour
         UpdateUI_HpAndHunger();
         UpdateUI_DayTimes(rData.dayTimes);
         UpdateDayUI_TimesProgress(rData.GetOneDayPlayPrecent());
-        hamburger_Label.text = "x" + GameData.Instance().permanentData.hamburger;
         if (!m_LvAnimating)
         {
             UpdateUI_Lv();
@@ -85,14 +83,13 @@ public class PlayPanel : MonoBehaviour
         HideRewardedTask();
     }
 
-    /// After a challenge task's reward (RewardDelay refreshes the HUD) its panel slides out once;
+    /// After a challenge task's reward (RewardDelay refreshes the HUD) its panel slides out;
     /// MoveFinished then draws the next task.
     void HideRewardedTask()
     {
         MTask task = GameInstance.Instance().TaskMgr.challengeTaskMgr.CurTask;
-        if (GameState.Instance().M_SceneState == SceneState.ENDLESS && task != null && task.IsCompleted && task != m_HiddenTask)
+        if (GameState.Instance().M_SceneState == SceneState.ENDLESS && task != null && task.IsCompleted)
         {
-            m_HiddenTask = task;
             cTaskPanelMgr.StartMove_Hide();
         }
     }
@@ -117,10 +114,6 @@ public class PlayPanel : MonoBehaviour
         else if (taskMgr.challengeTaskMgr.CurTask != null)
         {
             cTaskPanelMgr.UpdateUI(taskMgr.challengeTaskMgr.CurTask);
-            if (!taskMgr.challengeTaskMgr.CurTask.IsCompleted)
-            {
-                m_HiddenTask = null;
-            }
         }
     }
 

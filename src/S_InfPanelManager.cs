@@ -11,6 +11,5 @@ public class S_InfPanelManager : MonoBehaviour
     public void Init()
     {
         talkingDlgMgr.Init();
-        playNumEffectMgr.Init();
     }
 }

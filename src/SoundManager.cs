@@ -2,8 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Plays the game's sounds by id. Nothing is heard here: each play is logged and counted, and the
-/// last id is kept.
+/// Plays the game's sounds by id. Nothing is heard here: each play is logged and counted.
 /// </summary>
 public class SoundManager
 {
@@ -19,8 +18,7 @@ public class SoundManager
     }
 
     /// Times each id was played.
-    public Dictionary<int, int> m_PlayCounts = new Dictionary<int, int>();
-    public int m_LastId = -1;
+    private Dictionary<int, int> m_PlayCounts = new Dictionary<int, int>();
 
     public void PlaySound2D(int id, float volume)
     {
@@ -41,7 +39,6 @@ public class SoundManager
 
     void Play(int id, string where)
     {
-        m_LastId = id;
         m_PlayCounts[id] = GetPlayCount(id) + 1;
         Debug.Log("sound " + id + " " + where);
     }

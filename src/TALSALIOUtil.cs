@@ -37,11 +37,11 @@ public static class TALSALIOUtil
     }
 
     /// <summary>
-    /// True when an ancestor of tf has the (true) name parentName.
+    /// True when tf or an ancestor of it has the (true) name parentName.
     /// </summary>
     public static bool IsTheChildOfParent(Transform tf, string parentName)
     {
-        for (Transform p = tf.parent; p != null; p = p.parent)
+        for (Transform p = tf; p != null; p = p.parent)
         {
             if (GetTrueName(p.name) == parentName)
             {

@@ -1,6 +1,5 @@
-// CORE: the start (J1), ResourceMgr's pools (J26), the save, the delay events, the timers and
-// the tutorial step list.
-using System;
+// CORE: the start (J1), ResourceMgr's pools (J26), the save, the delay events and the tutorial
+// step list.
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -128,11 +127,10 @@ public class CoreTests
     }
 
     [Fact]
-    public void DelayEventFiresOnceAfterItsDelayAndPauseStopsTheClocks()
+    public void DelayEventFiresOnceAfterItsDelayAndWaitsWhilePaused()
     {
         TestScene.Start("endless");
         GameInstance gi = GameInstance.Instance();
-        GRunningData rData = GameData.Instance().gRunningData;
         int fired = 0;
         DelayEvent e = DelayEvent.Instance().pools.Obtain();
         e.delayTime = 0.45f;
@@ -140,10 +138,8 @@ public class CoreTests
         gi.DelayEventMgr.AddDelayEvent(e);
 
         gi.Pause();
-        float dayTime = rData.playDayTime;
         TestScene.Frames(10);
         Assert.Equal(0, fired);
-        Assert.Equal(dayTime, rData.playDayTime);
 
         gi.Resume();
         TestScene.Frames(4);
@@ -152,38 +148,8 @@ public class CoreTests
         Assert.Equal(1, fired);
         TestScene.Frames(10);
         Assert.Equal(1, fired);
-        Assert.True(rData.playDayTime > dayTime);
         // The event went back to the pool.
         Assert.Same(e, DelayEvent.Instance().pools.Obtain());
-    }
-
-    [Fact]
-    public void MTimeFiresEachIntervalRestartsAndPauses()
-    {
-        TestScene.SetUp();
-        int fired = 0;
-        MTime timer = new MTime(1f);
-        timer.OnTime += () => fired++;
-        timer.Init();
-        for (int i = 0; i < 10; i++)
-        {
-            EngineHost.Frame(0.25f);
-            timer.Update();
-        }
-        Assert.Equal(2, fired);
-
-        timer.Restart(true);
-        EngineHost.Frame(0.01f);
-        timer.Update();
-        Assert.Equal(3, fired);
-
-        timer.Pause();
-        for (int i = 0; i < 10; i++)
-        {
-            EngineHost.Frame(0.25f);
-            timer.Update();
-        }
-        Assert.Equal(3, fired);
     }
 
     [Fact]

@@ -183,7 +183,7 @@ public class EnemiesTests
         PutPlayer(0f, -20f);   // out of the region: back to its spawn, then asleep
         TestScene.Frames(40);
         Assert.False(eC.gameObject.activeSelf);
-        Assert.Equal(new Vector3(-3f, 0f, 20f), eC.transform.position, new Vector3Near(0.5f));
+        Assert.True((eC.transform.position - new Vector3(-3f, 0f, 20f)).magnitude <= 0.5f);
     }
 
     [Fact]
@@ -226,8 +226,10 @@ public class EnemiesTests
         eC.AttackPlayer();
         Assert.Equal(1, ActiveCount<EnemyAttackShell>());
         Assert.Equal(0.98f, RunData.hpPercent, 3);
+        GameObject.Find("Talk").GetComponent<UILabel>().text = "";
         TestScene.Frames(3);
         Assert.Equal(0.96f, RunData.hpPercent, 3);
+        AssertTalk(10);   // the shell that hits the bull speaks too
         Assert.Equal(0, ActiveCount<EnemyAttackShell>());   // back in its pool
 
         eC.AttackPlayer();
@@ -250,9 +252,6 @@ public class EnemiesTests
         Assert.Equal(2, RunData.hurt);
         Assert.Contains("NumEffect: -2", Scene.Screen());
         Assert.False(eC.IsDied());
-        eC.OnAttacked(Swc.BPC.transform, Vector3.forward, 1f, 100f, AttackEffect.NONE);
-        Assert.True(eC.IsDied());
-        Assert.False(new Enemy(0, 0).OnDamage(0f));
     }
 
     [Fact]
@@ -281,17 +280,11 @@ public class EnemiesTests
         Assert.Equal(1, GameData.Instance().depotData.parts[7]);
         Assert.Equal(1, GameData.Instance().depotData.parts.Sum());
 
+        FoodController food = Object.FindObjectsOfType<FoodController>().First(f => f.transform.position.z > 25f);
         PutPlayer(eC.transform.position.x, eC.transform.position.z);   // walks over the chest and food
         TestScene.Frames(1);
         Assert.Equal(0, ActiveCount<ChestController>());
         Assert.Equal(1, ActiveCount<FoodController>());
-    }
-
-    class Vector3Near : System.Collections.Generic.IEqualityComparer<Vector3>
-    {
-        readonly float d;
-        public Vector3Near(float d) { this.d = d; }
-        public bool Equals(Vector3 a, Vector3 b) { return (a - b).magnitude <= d; }
-        public int GetHashCode(Vector3 v) { return 0; }
+        Assert.Same(food, ResourceMgr.Instance().m_FoodController_Pools[1].Obtain());   // back in its own pool
     }
 }

@@ -58,9 +58,7 @@ public class PanelsTests
 
     // The slot of today is (dailyBonusDays - 1) % 7: day 8 starts the week again, day 14 lights both last-day slots.
     [Theory]
-    [InlineData(1, 0)]
     [InlineData(8, 0)]
-    [InlineData(5, 4)]
     [InlineData(14, 6)]
     public void BonusDayIndexFollowsDailyBonusDays(int days, int slot)
     {

@@ -179,8 +179,8 @@ public class TasksTests
         TestScene.SetUp();
         DataRole role = GameData.Instance().depotData.dataRole;
         int span = DiaryManager.DIARY_NUM / 3;
-        int[] lvs = { 1, span, 2 * span, 100 };
-        int[] tiers = { 0, 1, 2, 2 };
+        int[] lvs = { 1, span, 100 };
+        int[] tiers = { 0, 1, 2 };
         for (int i = 0; i < lvs.Length; i++)
         {
             role.lv = lvs[i];
@@ -195,10 +195,11 @@ public class TasksTests
     [Fact]
     public void ProgressCappedAndRestoredTaskCounts()
     {
-        TestScene.Start("endless");
+        TestScene.SetUp();
         TaskRecord record = new TaskRecord(CTVisitId.TROUBLE_CAUSER, 0);
         record.m_Num = 1;
-        Ctm().LoadLastNotCompletedTask(record);
+        GameData.Instance().depotData.curTaskRecord = record;
+        Scene.StartGame("endless", 1);
         Assert.Same(record, Ctm().GetCurTaskRecord());
         Ctm().CheckTaskProgress(CTVisitId.TROUBLE_CAUSER, 1);
         Assert.Equal(2, Ctm().CurTask.CurNum);

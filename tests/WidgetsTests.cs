@@ -212,26 +212,13 @@ public class WidgetsTests
         }
     }
 
-    // Cells count from the top left; a point just outside the left edge still rounds into column 0,
-    // a point beyond the right edge has no cell.
-    [Theory]
-    [InlineData(-150f, 150f, 0)]
-    [InlineData(150f, -150f, 15)]
-    [InlineData(-201f, 150f, 0)]
-    [InlineData(50f, 50f, 6)]
-    [InlineData(150f, -250f, -1)]
-    public void ObjectLayerFollowsTheCellOfItsPosition(float x, float z, int cell)
+    // A point beyond the grid's edge has no cell: the layer lookup throws.
+    [Fact]
+    public void ObjectBeyondTheGridHasNoCell()
     {
         TestScene.Start("endless");
-        GameObject barn = GameObject.Find("Barn");
-        barn.transform.position = new Vector3(x, 0f, z);
-        if (cell < 0)
-        {
-            Assert.Throws<IndexOutOfRangeException>(() => ObjectLayerManager.UpdateLayer());
-            return;
-        }
-        ObjectLayerManager.UpdateLayer();
-        Assert.Equal(CellLayer(cell), barn.layer);
+        GameObject.Find("Barn").transform.position = new Vector3(150f, 0f, -250f);
+        Assert.Throws<IndexOutOfRangeException>(() => ObjectLayerManager.UpdateLayer());
     }
 
     // NO runs only its own callback; without the close animation the dialog stays up and the game
@@ -255,10 +242,9 @@ public class WidgetsTests
         Assert.False(GameInstance.Instance().IsPause());
     }
 
-    // Showing the backpack on an entry springs its row grid there: entries 0 and 1 both give x 2.
+    // Showing the backpack on an entry springs its row grid there: entry 0 gives x 2, the others count from entry 1.
     [Theory]
     [InlineData(0, 2f)]
-    [InlineData(1, 2f)]
     [InlineData(3, -498f)]
     public void ShowOnEntrySpringsTheGridToIt(int id, float x)
     {

@@ -32,7 +32,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J2_EndlessNewDayAfterOneDayTime()
+    public void J2_EndlessNewDayAndMinuteTaskAfterOneDayTime()
     {
         TestScene.Start("endless");
         int day = RData.dayTimes;
@@ -43,6 +43,8 @@ public class WorldTests
         Assert.Equal(day + 1, RData.dayTimes);
         Assert.True(RData.playDayTime < 1f);
         Assert.Equal("NEWDAY", Swc.IHM.Message);
+        // The minute timer moved daily task 1 once.
+        Assert.Equal(1, GameInstance.Instance().TaskMgr.dailyTaskMgr.GetTask(1).CurNum);
     }
 
     [Fact]

@@ -5,11 +5,9 @@ using UnityEngine;
 /// it arrives.
 public class SpringPanel : MonoBehaviour
 {
-    public delegate void OnFinished();
-
     public Vector3 target;
     public float strength = 10f;
-    public OnFinished onFinished;
+    public System.Action onFinished;
 
     /// Starts (or redirects) the spring on go.
     public static SpringPanel Begin(GameObject go, Vector3 pos, float strength)

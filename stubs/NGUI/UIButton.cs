@@ -2,7 +2,7 @@
 using UnityEngine;
 
 /// A clickable button; isEnabled false shows it disabled (touches do not reach it).
-public class UIButton : UIButtonColor
+public class UIButton : MonoBehaviour
 {
     public bool isEnabled = true;
 }

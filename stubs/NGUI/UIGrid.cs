@@ -2,7 +2,7 @@
 using UnityEngine;
 
 /// Lays its children out in cells of cellWidth x cellHeight, in a row or a column.
-public class UIGrid : UIWidgetContainer
+public class UIGrid : MonoBehaviour
 {
     public enum Arrangement
     {

@@ -2,7 +2,7 @@
 using UnityEngine;
 
 /// A bar filled to value (0..1).
-public class UIProgressBar : UIWidgetContainer
+public class UIProgressBar : MonoBehaviour
 {
     private float m_Value;
 

@@ -2,14 +2,13 @@
 using UnityEngine;
 
 /// Base of the tweens: while enabled, after delay seconds, moves its factor from 0 to 1 over
-/// duration seconds (Loop starts again, PingPong turns back), hands each factor to OnUpdate, and
+/// duration seconds (PingPong turns back), hands each factor to OnUpdate, and
 /// at the end of a Once tween disables itself and sends callWhenFinished to eventReceiver.
 public abstract class UITweener : MonoBehaviour
 {
     public enum Style
     {
         Once,
-        Loop,
         PingPong,
     }
 
@@ -44,11 +43,7 @@ public abstract class UITweener : MonoBehaviour
             dt = -m_DelayLeft;
         }
         m_Factor += (duration > 0f ? dt / duration : 1f) * m_Direction;
-        if (style == Style.Loop && m_Factor > 1f)
-        {
-            m_Factor -= Mathf.Floor(m_Factor);
-        }
-        else if (style == Style.PingPong && (m_Factor > 1f || m_Factor < 0f))
+        if (style == Style.PingPong && (m_Factor > 1f || m_Factor < 0f))
         {
             m_Factor = m_Factor > 1f ? 2f - m_Factor : -m_Factor;
             m_Direction = -m_Direction;

@@ -7,7 +7,7 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         [System.NonSerialized] Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
-        string playing;   // the clip name last played, null when stopped
+        string m_Playing;   // the clip name last played, null when stopped
 
         /// The clip's state (made on first use).
         public AnimationState this[string name]
@@ -18,18 +18,17 @@ namespace UnityEngine
                 if (!m_States.TryGetValue(name, out s))
                 {
                     s = new AnimationState();
-                    s.name = name;
                     m_States[name] = s;
                 }
                 return s;
             }
         }
 
-        public bool isPlaying { get { return playing != null; } }
-        public bool IsPlaying(string name) { return playing == name; }
+        public bool isPlaying { get { return m_Playing != null; } }
+        public bool IsPlaying(string name) { return m_Playing == name; }
 
-        public bool Play(string name) { playing = name; return true; }
-        public void CrossFade(string name, float fadeLength) { playing = name; }
-        public void Stop() { playing = null; }
+        public void Play(string name) { m_Playing = name; }
+        public void CrossFade(string name, float fadeLength) { m_Playing = name; }
+        public void Stop() { m_Playing = null; }
     }
 }

@@ -4,7 +4,6 @@ namespace UnityEngine
     /// Settings of one clip of an Animation.
     public class AnimationState
     {
-        public string name;
         public float speed = 1f;
         public WrapMode wrapMode;
     }

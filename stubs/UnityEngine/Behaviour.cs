@@ -4,8 +4,6 @@ namespace UnityEngine
     /// A component that can be switched off: an off behaviour gets no Start/Update calls.
     public class Behaviour : Component
     {
-        internal bool m_Enabled = true;
-
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
+        public bool enabled = true;
     }
 }

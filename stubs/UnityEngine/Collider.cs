@@ -4,8 +4,6 @@ namespace UnityEngine
     /// Only its box in the world matters here (Physics.Linecast).
     public class Collider : Component
     {
-        public bool enabled = true;
-
         /// World box; a plain collider is a point at its position.
         public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
 

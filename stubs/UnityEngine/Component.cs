@@ -11,18 +11,13 @@ namespace UnityEngine
         public override string name { get { return m_GameObject.name; } set { m_GameObject.name = value; } }
 
         public T GetComponent<T>() where T : class { return m_GameObject.GetComponent<T>(); }
-        public Component GetComponent(string typeName) { return m_GameObject.GetComponent(typeName); }
-        public T[] GetComponents<T>() where T : class { return m_GameObject.GetComponents<T>(); }
         public T GetComponentInChildren<T>() where T : class { return m_GameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : class { return m_GameObject.GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
 
-        public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
-        public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
-
         public Rigidbody rigidbody { get { return m_GameObject.rigidbody; } }
-        public Animation animation { get { return m_GameObject.animation; } }
-        public Collider collider { get { return m_GameObject.collider; } }
-        public Renderer renderer { get { return m_GameObject.renderer; } }
+        public Animation animation { get { return GetComponent<Animation>(); } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
     }
 }

@@ -1,5 +1,5 @@
 // Unity engine stand-in: see README.md.
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
+    public enum ForceMode { VelocityChange, Acceleration }
 }

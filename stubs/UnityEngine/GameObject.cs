@@ -24,7 +24,6 @@ namespace UnityEngine
             m_Components.Add(m_Transform);
             EngineHost.s_Objects.Add(this);
         }
-        public GameObject() : this("New Game Object") { }
 
         public Transform transform { get { return m_Transform; } }
         public GameObject gameObject { get { return this; } }
@@ -68,12 +67,10 @@ namespace UnityEngine
         }
 
         // ---- components ----
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-
         /// Awake runs at once when the object is active in the scene.
-        public Component AddComponent(Type type)
+        public T AddComponent<T>() where T : Component
         {
-            Component c = (Component)Activator.CreateInstance(type, true);
+            T c = (T)Activator.CreateInstance(typeof(T), true);
             c.m_GameObject = this;
             m_Components.Add(c);
             if (activeInHierarchy) EngineHost.Awake(c);
@@ -138,9 +135,6 @@ namespace UnityEngine
 
         // ---- legacy shortcuts ----
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public Animation animation { get { return GetComponent<Animation>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
-        public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
         // ---- finding ----
         /// An active object by name, or by path "a/b" (a leading '/' means a root).

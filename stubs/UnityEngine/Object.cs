@@ -12,15 +12,12 @@ namespace UnityEngine
 
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
 
-        public override string ToString() { return name + " (" + GetType().Name + ")"; }
-
         static bool IsNull(Object o) { return (object)o == null || o.m_Destroyed; }
         public static bool operator ==(Object a, Object b)
         {
             return IsNull(a) || IsNull(b) ? IsNull(a) && IsNull(b) : ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object o) { return base.Equals(o); }
         public override int GetHashCode() { return base.GetHashCode(); }
 
@@ -36,7 +33,7 @@ namespace UnityEngine
         /// Destroys the object (a GameObject with its children) at the end of the frame.
         public static void Destroy(Object obj)
         {
-            if (obj) EngineHost.s_ToDestroy.Add(obj);
+            if (obj != null) EngineHost.s_ToDestroy.Add(obj);
         }
 
         /// Keeps the object's root across Application.LoadLevel.

@@ -25,7 +25,7 @@ namespace UnityEngine
         {
             foreach (Collider c in Object.FindObjectsOfType<Collider>())
             {
-                if (c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && SegmentHits(c.bounds, start, end)) return true;
+                if ((layerMask & (1 << c.gameObject.layer)) != 0 && SegmentHits(c.bounds, start, end)) return true;
             }
             return false;
         }

@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         internal static System.Random s_Rng = new System.Random(1);
 
-        /// Float in [min, max].
-        public static float Range(float min, float max) { return min + (float)s_Rng.NextDouble() * (max - min); }
         /// Int in [min, max) (min when max <= min).
         public static int Range(int min, int max) { return max <= min ? min : s_Rng.Next(min, max); }
         public static float value { get { return (float)s_Rng.NextDouble(); } }
