@@ -30,6 +30,17 @@ public class BullPlayerController : IInteract
         get { return transform.position; }
     }
 
+    /// The player when play runs and it stands within dst of pot (what pick-ups wait for), else null.
+    public static BullPlayerController Within(Vector3 pot, float dst)
+    {
+        BullPlayerController bPC = SimulatorWorldController.instance.BPC;
+        if (GameInstance.Instance().IsPause() || bPC == null || (bPC.ActualPot - pot).sqrMagnitude >= dst * dst)
+        {
+            return null;
+        }
+        return bPC;
+    }
+
     public Vector3 ActualCenter
     {
         get { return collider != null ? collider.bounds.center : transform.position; }

@@ -45,12 +45,8 @@ public class ChestController : MonoBehaviour
 
     void Update()
     {
-        BullPlayerController bPC = SimulatorWorldController.instance.BPC;
-        if (GameInstance.Instance().IsPause() || bPC == null)
-        {
-            return;
-        }
-        if ((bPC.ActualPot - transform.position).sqrMagnitude < openDst * openDst)
+        BullPlayerController bPC = BullPlayerController.Within(transform.position, openDst);
+        if (bPC != null)
         {
             Open(bPC);
         }

@@ -31,12 +31,8 @@ public class FoodController : MonoBehaviour
 
     void Update()
     {
-        BullPlayerController bPC = SimulatorWorldController.instance.BPC;
-        if (GameInstance.Instance().IsPause() || bPC == null)
-        {
-            return;
-        }
-        if ((bPC.ActualPot - transform.position).sqrMagnitude < eatDst * eatDst)
+        BullPlayerController bPC = BullPlayerController.Within(transform.position, eatDst);
+        if (bPC != null)
         {
             bPC.AddHpAndHunger_ByPercent(hpPercent, hungerPercent);
             IReset();
