@@ -100,7 +100,6 @@ public static partial class Scene
 
         swc.playSceneMusicMgr = Child(uiRoot, "PlaySceneMusic").AddComponent<PlaySceneMusicManager>();
         swc.playSceneMusicMgr.musicId = 100;
-        swc.lvTargetViewTracker = Child(uiRoot, "LvTargetViewTracker").AddComponent<LvTargetViewTracker>();
     }
 
     // ---- parts ----

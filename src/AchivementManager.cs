@@ -30,11 +30,6 @@ public class AchivementManager
         }
     }
 
-    public Achivement GetAch(int id)
-    {
-        return achs[id];
-    }
-
     /// <summary>Play reports num more of what achievement id counts.</summary>
     public void CheckNewUnlock(int id, int num)
     {

@@ -31,11 +31,6 @@ public class DynamicBonusEffect : MonoBehaviour
     private List<Flight> m_Flights = new List<Flight>();
     private Stack<UISprite> m_FreeIcons = new Stack<UISprite>();
 
-    public int FlyingNum
-    {
-        get { return m_Flights.Count; }
-    }
-
     void Awake()
     {
         m_Instance = this;

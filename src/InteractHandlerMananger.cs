@@ -7,21 +7,12 @@ using System.Collections.Generic;
 /// </summary>
 public class InteractHandlerMananger
 {
-    string m_Message = string.Empty;
-
     public InteractHandlerMananger(SimulatorWorldController swc)
     {
     }
 
     public void Init()
     {
-        m_Message = string.Empty;
-    }
-
-    /// The last message reported, e.g. "FightBull FIGHT TURN 2".
-    public string Message
-    {
-        get { return m_Message; }
     }
 
     public void OnInteract(string name, InteractAction action)
@@ -31,8 +22,7 @@ public class InteractHandlerMananger
 
     public void OnInteract(string name, InteractAction action, string msg)
     {
-        m_Message = (name + " " + action + msg).Trim();
-        Debug.Log("interact: " + m_Message);
+        Debug.Log(("interact: " + name + " " + action + msg).Trim());
         if (action == InteractAction.NEWDAY)
         {
             GameInstance.Instance().TaskMgr.challengeTaskMgr.CheckSpecialDayTaskFaild();

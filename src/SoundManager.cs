@@ -1,8 +1,7 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Plays the game's sounds by id. Nothing is heard here: each play is logged and counted.
+/// Plays the game's sounds by id. Nothing is heard here: each play is logged.
 /// </summary>
 public class SoundManager
 {
@@ -17,9 +16,6 @@ public class SoundManager
         return m_Instance;
     }
 
-    /// Times each id was played.
-    private Dictionary<int, int> m_PlayCounts = new Dictionary<int, int>();
-
     public void PlaySound2D(int id, float volume)
     {
         Play(id, "2D");
@@ -30,16 +26,8 @@ public class SoundManager
         Play(id, "3D at " + pot);
     }
 
-    public int GetPlayCount(int id)
-    {
-        int n;
-        m_PlayCounts.TryGetValue(id, out n);
-        return n;
-    }
-
     void Play(int id, string where)
     {
-        m_PlayCounts[id] = GetPlayCount(id) + 1;
         Debug.Log("sound " + id + " " + where);
     }
 }

@@ -41,7 +41,7 @@ public class CollectionsTests
 
         Scene.Send("AchItem1", "OnReward", null);
 
-        Achivement ach = GameInstance.Instance().AchMgr.GetAch(1);
+        Achivement ach = GameInstance.Instance().AchMgr.achs[1];
         Assert.Equal(gems + ach.RewardNum, Gems);
         Assert.Equal(1, ach.Lv);
         Assert.False(ach.IsUnlock);
@@ -107,12 +107,15 @@ public class CollectionsTests
 
         Scene.Send("WeaponItem2", "OnEquip", null);
 
-        Assert.Equal(2, GameData.Instance().depotData.equipedWeaponId);
         Assert.False(row.equipBtn.isEnabled);
         Assert.Equal("EQUIPPED", row.equipLabel.text);
         Scene.Send("BackpackPanel", "OnHide", null);
         TestScene.Frames(5);
         Assert.True(MainPanelManager.Instance().packBag_Sprite.gameObject.activeSelf);
+        // the pause saves: the id is in the save
+        Scene.Send("SimulatorWorld", "OnPuase", null);
+        typeof(GameData).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Assert.Equal(2, GameData.Instance().depotData.equipedWeaponId);
     }
 
     [Fact]

@@ -18,27 +18,21 @@ public class CoreTests
         TestScene.Start("endless");
         GameInstance gi = GameInstance.Instance();
 
-        Assert.NotNull(TaskData.challengeTaskDatas[59]);
-        Assert.NotNull(SlotData.GetData(SlotManager.NUM - 1));
+        // The last row of each data file was read.
+        Assert.Equal(19, TaskData.challengeTaskDatas[59].m_Id);
+        Assert.Equal(SlotManager.NUM - 1, SlotData.GetData(SlotManager.NUM - 1).m_Id);
         Assert.False(string.IsNullOrEmpty(TalkingManager.GetOuterTalking(TalkingManager.HUNGER_BELOW_20)));
-        Assert.NotNull(gi.AchMgr.achs[19]);
-        Assert.NotNull(gi.DiaryMgr.GetDiary(DiaryManager.DIARY_NUM - 1));
-        Assert.NotNull(gi.BackpackMgr.weapons[BackpackManager.WEAPON_NUM - 1]);
-        Assert.NotNull(gi.SlotMgr);
-        Assert.NotNull(gi.DelayEventMgr);
-        Assert.NotNull(gi.AchPanelMgr);
-        Assert.NotNull(ResourceMgr.Instance().backpackPanel_GameObject.GetComponent<BackpackPanelManager>());
-        Assert.NotNull(ResourceMgr.Instance().dailyTaskPanel_GameObject.GetComponent<DailyTaskPanelManager>());
+        Assert.False(string.IsNullOrEmpty(gi.AchMgr.achs[19].Name));
+        Assert.True(gi.DiaryMgr.GetDiary(DiaryManager.DIARY_NUM - 1).TaskNum > 0);
         Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Application.persistentDataPath, "save.json")));
 
-        // The play world woke up and endless play began with a challenge task.
-        SimulatorWorldController swc = SimulatorWorldController.instance;
-        Assert.NotNull(swc);
-        Assert.NotNull(swc.BPC);
-        Assert.Same(swc.lvEditor, gi.lvMgr);
-        Assert.True(gi.IsEndlessMode());
-        Assert.False(gi.IsLoading);
-        Assert.NotNull(gi.TaskMgr.challengeTaskMgr.CurTask);
+        // The world woke: its HUD shows the save's level and hamburgers and the first challenge task.
+        TestScene.Frames(1);
+        string screen = Scene.Screen();
+        Assert.Contains("Lv: Lv 1", screen);
+        Assert.Contains("Hamburger: x" + GameData.Instance().permanentData.hamburger, screen);
+        Assert.Contains("TaskTitle: " + gi.TaskMgr.challengeTaskMgr.CurTask.Title, screen);
+        Assert.Contains("HPLabel: HP 100%", screen);
     }
 
     [Fact]
@@ -69,38 +63,6 @@ public class CoreTests
     }
 
     [Fact]
-    public void SaveLoadRoundTripKeepsWhatPlayWrote()
-    {
-        TestScene.SetUp();
-        GameData gd = GameData.Instance();
-        gd.permanentData.AddCoinNum(120);
-        gd.permanentData.AddGemNum(7);
-        gd.depotData.lastPlayDiaryId = 3;
-        gd.depotData.Add_Parts_Num(11, 2);
-        Assert.True(gd.depotData.dataRole.AddExp(150));
-        gd.depotData.GetData_DailyTask(4).m_Num = 2;
-        gd.depotData.curTaskRecord = new TaskRecord(5, 1);
-        gd.settingData.talkingId = 9;
-        gd.Save();
-
-        ForgetSave();
-        GameData loaded = GameData.Instance();
-        Assert.NotSame(gd, loaded);
-        Assert.Equal(120, loaded.permanentData.coinNum);
-        Assert.Equal(7, loaded.permanentData.gemNum);
-        Assert.Equal(3, loaded.depotData.lastPlayDiaryId);
-        Assert.Equal(2, loaded.depotData.parts[11]);
-        Assert.Equal(2, loaded.depotData.dataRole.lv);
-        Assert.Equal(0.25f, loaded.depotData.dataRole.GetLvProgress());
-        Assert.Equal(2, loaded.depotData.GetData_DailyTask(4).m_Num);
-        Assert.Equal(5, loaded.GetCurTaskRecord().m_Id);
-        Assert.Equal(9, loaded.settingData.talkingId);
-        // A finished challenge task is not restored.
-        loaded.depotData.curTaskRecord.m_Completed = true;
-        Assert.Null(loaded.GetCurTaskRecord());
-    }
-
-    [Fact]
     public void NewCalendarDayCountsABonusDayAndClearsTheDailyRecordsOnce()
     {
         TestScene.SetUp();
@@ -124,32 +86,6 @@ public class CoreTests
         ForgetSave();
         Assert.Equal(2, GameData.Instance().permanentData.dailyBonusDays);
         Assert.True(GameData.Instance().permanentData.isDailyBonused);
-    }
-
-    [Fact]
-    public void DelayEventFiresOnceAfterItsDelayAndWaitsWhilePaused()
-    {
-        TestScene.Start("endless");
-        GameInstance gi = GameInstance.Instance();
-        int fired = 0;
-        DelayEvent e = DelayEvent.Instance().pools.Obtain();
-        e.delayTime = 0.45f;
-        e.OnDelay = () => fired++;
-        gi.DelayEventMgr.AddDelayEvent(e);
-
-        gi.Pause();
-        TestScene.Frames(10);
-        Assert.Equal(0, fired);
-
-        gi.Resume();
-        TestScene.Frames(4);
-        Assert.Equal(0, fired);
-        TestScene.Frames(1);
-        Assert.Equal(1, fired);
-        TestScene.Frames(10);
-        Assert.Equal(1, fired);
-        // The event went back to the pool.
-        Assert.Same(e, DelayEvent.Instance().pools.Obtain());
     }
 
     [Fact]

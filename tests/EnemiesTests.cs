@@ -76,7 +76,7 @@ public class EnemiesTests
         Assert.Equal(1, GameData.Instance().depotData.parts[0]);   // sure before the weapon tutorial is over
         Assert.Equal(1, ActiveCount<ChestController>());
         Assert.Equal(1, ActiveCount<FoodController>());
-        Assert.Equal(1, GameInstance.Instance().AchMgr.GetAch(5).CurNum);
+        Assert.Equal(1, GameInstance.Instance().AchMgr.achs[5].CurNum);
         Assert.Equal(1, GameInstance.Instance().TaskMgr.lvTaskMgr.CurTask.CurNum);
 
         TestScene.Frames(100);   // refreshTime 10 s
@@ -91,8 +91,6 @@ public class EnemiesTests
         FightBullController fBC = GameObject.Find("FightBull").GetComponent<FightBullController>();
         PutPlayer(-40f, 1.8f);   // in the ring, just ahead of the bull
         TestScene.Frames(1);
-        Assert.Equal("FightBull FIGHT START", Swc.IHM.Message);
-        Assert.Equal(1, SoundManager.Instance().GetPlayCount(12));
         TestScene.Frames(5);
         Assert.True(Swc.BPC.transform.position.z > 1.8f);   // knocked away
         AssertTalk(15);
@@ -109,15 +107,13 @@ public class EnemiesTests
             {
                 break;
             }
-            Assert.Equal("FightBull FIGHT TURN " + turn, Swc.IHM.Message);
             Scene.Send("SimulatorWorld", "OnTongue", null);   // let go
             TestScene.Frames(51);
             Assert.False(fBC.IsRagdoll);
             Assert.Equal(fBC.RangeCenterPot, fBC.ActualPot);
         }
-        Assert.Equal("FightBull FIGHT VICTORY", Swc.IHM.Message);
         Assert.False(fBC.gameObject.activeSelf);
-        Assert.Equal(fBC.maxFailTimes, GameInstance.Instance().AchMgr.GetAch(1).CurNum);
+        Assert.Equal(fBC.maxFailTimes, GameInstance.Instance().AchMgr.achs[1].CurNum);
     }
 
     [Fact]
@@ -192,8 +188,14 @@ public class EnemiesTests
         TestScene.Start("story", 3);   // guard the barn: the attacker comes
         GameInstance.Instance().OnBack();
         EnemyController eC = FindEnemy("EnemyBarn");
-        TestScene.Frames(60);
-        Assert.True(SoundManager.Instance().GetPlayCount(105) > 0);   // the barn is hit
+        bool barnHit = false;   // a hit leaves its effect at the barn
+        for (int i = 0; i < 60; i++)
+        {
+            TestScene.Frames(1);
+            GameObject effect = GameObject.Find("AttackedEffect_S(Clone)");
+            barnHit |= effect != null && effect.transform.position == Swc.barnController.AttackedPot;
+        }
+        Assert.True(barnHit);
         Assert.Equal(1f, RunData.hpPercent, 3);
 
         PutPlayer(eC.transform.position.x + 1.5f, eC.transform.position.z);

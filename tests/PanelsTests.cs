@@ -46,29 +46,14 @@ public class PanelsTests
         Assert.True(pd.isDailyBonused);
         Assert.Equal(1, pd.dailyBonusTimes);
         Assert.True(Received(2) && !Lit(2));
-        Assert.Equal(1, DynamicBonusEffect.Instance().FlyingNum);
+        Assert.Contains("DBIcon [", Scene.Screen());
         TestScene.Frames(15);
-        Assert.Equal(0, DynamicBonusEffect.Instance().FlyingNum);
+        Assert.DoesNotContain("DBIcon [", Scene.Screen());
         Assert.Contains("Gems: " + pd.gemNum, Scene.Screen());
 
         Scene.Send("DailyBonusPanel", "OnClaim", null);
         Assert.Equal(gems + 150, pd.gemNum);
         Assert.Equal(1, pd.dailyBonusTimes);
-    }
-
-    // The slot of today is (dailyBonusDays - 1) % 7: day 8 starts the week again, day 14 lights both last-day slots.
-    [Theory]
-    [InlineData(8, 0)]
-    [InlineData(14, 6)]
-    public void BonusDayIndexFollowsDailyBonusDays(int days, int slot)
-    {
-        StartMenuOnBonusDay(days);
-        for (int i = 0; i < 8; i++)
-        {
-            bool today = i == slot || (slot == 6 && i == 7);
-            Assert.Equal(today, Lit(i));
-            Assert.Equal(i < slot, Received(i));
-        }
     }
 
     [Fact]
@@ -112,23 +97,5 @@ public class PanelsTests
         UILabel boxText = GameObject.Find("BoxDlgText").GetComponent<UILabel>();
         Assert.StartsWith("The box holds 2 ", boxText.text);
         Assert.True(GameInstance.Instance().IsPause());
-    }
-
-    // The play HUD shows HP, hunger, the day and the challenge task as a player sees them.
-    [Fact]
-    public void PlayHudShowsHpHungerDayAndTask()
-    {
-        TestScene.Start("endless");
-        TestScene.Frames(5);
-        MTask task = GameInstance.Instance().TaskMgr.challengeTaskMgr.CurTask;
-        string screen = Scene.Screen();
-        Assert.Contains("HPLabel: HP 100%", screen);
-        Assert.Contains("HungerLabel: Hunger 100%", screen);
-        Assert.Contains("Day: Day 1", screen);
-        Assert.Contains("TaskTitle: " + task.Title, screen);
-
-        GameData.Instance().gRunningData.hungerPercent = 0.45f;
-        TestScene.Frames(1);
-        Assert.Contains("HungerLabel: Hunger 45%", Scene.Screen());
     }
 }

@@ -34,7 +34,7 @@ public class TasksTests
         Assert.Equal(1, GameInstance.Instance().TaskMgr.dailyTaskMgr.GetTask(DTVisitId.COMPLISH_TASK).CurNum);
     }
 
-    // J6: the level task counts only its own id and wins at the diary's target.
+    // J3, J6: the level task counts only its own id and wins at the diary's target, after the delay.
     [Fact]
     public void LevelTaskReachingItsTargetWins()
     {
@@ -54,7 +54,9 @@ public class TasksTests
         // The level task panel shown at the start pauses play until it is closed.
         Scene.Send("LvTaskPanel", "OnHide", null);
         SimulatorWorldController.instance.OnVictory();
-        TestScene.Frames(50);
+        TestScene.Frames(38);
+        Assert.Equal(GameResultState.EMPTY, GameState.Instance().M_GameResultState);
+        TestScene.Frames(3);
         Assert.Equal(GameResultState.VICTORY, GameState.Instance().M_GameResultState);
         Assert.True(diary.IsPass);
     }

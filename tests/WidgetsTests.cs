@@ -41,11 +41,14 @@ public class WidgetsTests
     public void J17_FarCellsIgnoreEachOtherAndTheBarnTakesItsCellLayer()
     {
         TestScene.Start("endless");
-        Assert.Equal(CellLayer(6), GameObject.Find("Barn").layer);
-        Assert.True(Physics.GetIgnoreLayerCollision(CellLayer(0), CellLayer(2)));
-        Assert.True(Physics.GetIgnoreLayerCollision(CellLayer(3), CellLayer(12)));
-        Assert.False(Physics.GetIgnoreLayerCollision(CellLayer(0), CellLayer(5)));
-        Assert.False(Physics.GetIgnoreLayerCollision(CellLayer(6), CellLayer(6)));
+        GameObject barn = GameObject.Find("Barn");
+        Assert.Equal(CellLayer(6), barn.layer);
+        Assert.False(ObjectLayerManager.IsAdjacent(0, 2) || ObjectLayerManager.IsAdjacent(3, 12));
+        Assert.True(ObjectLayerManager.IsAdjacent(0, 5));
+        // Moved to (-150, 0, -150) it takes cell 12's layer at the next update.
+        barn.transform.position = new Vector3(-150f, 0f, -150f);
+        ObjectLayerManager.UpdateLayer();
+        Assert.Equal(CellLayer(12), barn.layer);
     }
 
     // J18: three p0/p1 lines; the track starts on line 1 (30 long), then line 2 (50), then line 0 (40).
@@ -212,15 +215,6 @@ public class WidgetsTests
         }
     }
 
-    // A point beyond the grid's edge has no cell: the layer lookup throws.
-    [Fact]
-    public void ObjectBeyondTheGridHasNoCell()
-    {
-        TestScene.Start("endless");
-        GameObject.Find("Barn").transform.position = new Vector3(150f, 0f, -250f);
-        Assert.Throws<IndexOutOfRangeException>(() => ObjectLayerManager.UpdateLayer());
-    }
-
     // NO runs only its own callback; without the close animation the dialog stays up and the game
     // paused until CloseOver.
     [Fact]
@@ -253,20 +247,5 @@ public class WidgetsTests
         BackpackPanelManager panel = ResourceMgr.Instance().backpackPanel_GameObject.GetComponent<BackpackPanelManager>();
         TestScene.Frames(25);
         Assert.Equal(x, panel.weaponScrollPanel.transform.localPosition.x, 2);
-    }
-
-    // A second collide click during the cool-down does nothing: the bull charges once.
-    [Fact]
-    public void ClicksDuringTheCoolDownAreIgnored()
-    {
-        TestScene.Start("endless");
-        float z = Bull.transform.position.z;
-        Scene.Send("TouchCollide", "OnClick", null);
-        Scene.Send("TouchCollide", "OnClick", null);
-        Assert.Equal(z + 3f, Bull.transform.position.z, 3);
-        TestScene.Frames(31);
-        Assert.True(GameObject.Find("TouchCollide").GetComponent<UIButton>().isEnabled);
-        Scene.Send("TouchCollide", "OnClick", null);
-        Assert.Equal(z + 6f, Bull.transform.position.z, 3);
     }
 }

@@ -42,13 +42,13 @@ public class WorldTests
         TestScene.Frames(3);
         Assert.Equal(day + 1, RData.dayTimes);
         Assert.True(RData.playDayTime < 1f);
-        Assert.Equal("NEWDAY", Swc.IHM.Message);
+        Assert.Contains("Day: Day " + (day + 1), Scene.Screen());
         // The minute timer moved daily task 1 once.
         Assert.Equal(1, GameInstance.Instance().TaskMgr.dailyTaskMgr.GetTask(1).CurNum);
     }
 
     [Fact]
-    public void J3_StoryTimeOutFailsAndFinishedTaskWinsAfterTheDelay()
+    public void J3_StoryTimeOutFails()
     {
         TestScene.Start("story", 1);
         Scene.Send("LvTaskPanel", "OnHide", null);
@@ -56,17 +56,6 @@ public class WorldTests
         TestScene.Frames(25);
         Assert.Equal(GameResultState.FAILED, GameState.Instance().M_GameResultState);
         Assert.True(RData.gameOver);
-
-        TestScene.Start("story", 1);
-        Scene.Send("LvTaskPanel", "OnHide", null);
-        MTask task = GameInstance.Instance().TaskMgr.lvTaskMgr.CurTask;
-        Assert.True(GameInstance.Instance().TaskMgr.lvTaskMgr.CheckLvTaskCompleted(task.m_Id, task.lv_TargetNum));
-        Swc.OnVictory();
-        Assert.Equal("MISSION_COMPLETED", Swc.IHM.Message);
-        TestScene.Frames(38);
-        Assert.Equal(GameResultState.EMPTY, GameState.Instance().M_GameResultState);
-        TestScene.Frames(3);
-        Assert.Equal(GameResultState.VICTORY, GameState.Instance().M_GameResultState);
     }
 
     [Fact]

@@ -27,7 +27,6 @@ namespace UnityEngine
             s_Assets.Clear();
             s_Scenes.Clear();
             s_Layers = new string[0];
-            Physics.s_IgnoredPairs.Clear();
             Time.deltaTime = 0f;
             Application.persistentDataPath = null;
             Random.s_Rng = new System.Random(1);

@@ -1,23 +1,12 @@
 // Unity engine stand-in: see README.md.
-using System;
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
-    /// No simulation: layer pairs are recorded, lines are tested against collider boxes.
+    /// No collisions are simulated: lines are tested against collider boxes.
     public static class Physics
     {
-        internal static HashSet<long> s_IgnoredPairs = new HashSet<long>();
-
-        /// Records that the two layers do not collide.
+        /// Nothing collides here, so there is nothing to switch off.
         public static void IgnoreLayerCollision(int layer1, int layer2)
         {
-            s_IgnoredPairs.Add(Math.Min(layer1, layer2) * 32L + Math.Max(layer1, layer2));
-        }
-
-        public static bool GetIgnoreLayerCollision(int layer1, int layer2)
-        {
-            return s_IgnoredPairs.Contains(Math.Min(layer1, layer2) * 32L + Math.Max(layer1, layer2));
         }
 
         /// True when the segment crosses the bounds of an active collider on a layer of the mask.
