@@ -1,5 +1,5 @@
-// The start: plays the engine's part. Arguments: "endless" or "story DIARY_ID". Then reads lines
-// from stdin: "frames N", "send OBJECT METHOD [ARG]", "screen".
+// The start: plays the engine's part. Arguments: "endless" or "story DIARY_ID", then an optional
+// device tier "low" or "worst". Then reads lines from stdin: "frames N", "send OBJECT METHOD [ARG]", "screen".
 using System;
 using System.IO;
 using UnityEngine;
@@ -9,7 +9,9 @@ public static class Program
     public static void Main(string[] args)
     {
         string mode = args.Length > 0 ? args[0] : "endless";
-        int diaryId = args.Length > 1 ? int.Parse(args[1]) : 1;
+        int diaryId = mode == "story" && args.Length > 1 ? int.Parse(args[1]) : 1;
+        PerformanceUtil.IsWorstConfigure = Array.IndexOf(args, "worst") > 0;
+        PerformanceUtil.IsLowConfigure = Array.IndexOf(args, "low") > 0;
         Scene.SetUp(Path.Combine(AppContext.BaseDirectory, "save"));
         Scene.StartGame(mode, diaryId);
         string line;

@@ -89,13 +89,19 @@ public static partial class Scene
         EngineHost.Frame();
     }
 
-    /// What a button or a touch does: SendMessage to the named object.
+    /// What a button or a touch does: SendMessage to the named object, unless it is a disabled button.
     public static void Send(string objectName, string method, string arg)
     {
         GameObject target = GameObject.Find(objectName);
         if (target == null)
         {
             System.Console.WriteLine("no object " + objectName);
+            return;
+        }
+        UIButton button = target.GetComponent<UIButton>();
+        if (button != null && !button.isEnabled)
+        {
+            System.Console.WriteLine(objectName + " is disabled");
             return;
         }
         int number;
@@ -118,17 +124,18 @@ public static partial class Scene
         }
     }
 
-    /// What a player would see: each active label's text and sprite's name.
+    /// What a player would see: each active label's text and sprite's name, with a scale or fill other than 1.
     public static string Screen()
     {
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
         foreach (UILabel label in Object.FindObjectsOfType<UILabel>())
         {
-            sb.AppendLine(label.name + ": " + label.text);
+            float scale = label.transform.lossyScale.x;
+            sb.AppendLine(label.name + ": " + label.text + (scale != 1f ? " (scale " + scale.ToString("0.00") + ")" : ""));
         }
         foreach (UISprite sprite in Object.FindObjectsOfType<UISprite>())
         {
-            sb.AppendLine(sprite.name + " [" + sprite.spriteName + "]");
+            sb.AppendLine(sprite.name + " [" + sprite.spriteName + "]" + (sprite.fillAmount < 1f ? " fill " + sprite.fillAmount.ToString("0.00") : ""));
         }
         return sb.ToString();
     }

@@ -91,7 +91,7 @@ public static partial class Scene
         item.dspLabel = NewLabel(go, "WeaponDsp", "");
         item.partsSprite = NewSprite(go, "WeaponPartsIcon", "");
         item.partsLabel = NewLabel(go, "WeaponParts", "");
-        item.equipBtn = NewButton(go, "WeaponEquip", "");
+        item.equipBtn = NewButton(go, "WeaponEquip", "", go, "OnEquip");
         item.equipLabel = item.equipBtn.transform.Find("WeaponEquipLabel").GetComponent<UILabel>();
         return go;
     }
@@ -135,7 +135,7 @@ public static partial class Scene
         p.retry = Child(go, "ModeRetry").AddComponent<UIWidget>();
         p.start = Child(go, "ModeStart").AddComponent<UIWidget>();
         p.unlock = Child(go, "ModeUnlock").AddComponent<UIWidget>();
-        NewButton(p.retry.gameObject, "RetryBtn", "RETRY");
+        NewButton(p.retry.gameObject, "RetryBtn", "RETRY", go, "OnRetry");
         p.score = NewLabel(p.retry.gameObject, "Score", "");
         p.kills = NewLabel(p.retry.gameObject, "Kills", "");
         p.task = NewLabel(p.retry.gameObject, "Tasks", "");
@@ -149,9 +149,9 @@ public static partial class Scene
             p.stars[i] = NewSprite(starBg.gameObject, "Star" + i, "star_icon");
         }
         p.dsp = NewLabel(p.start.gameObject, "DiaryDsp", "");
-        NewButton(p.start.gameObject, "StartBtn", "START");
+        NewButton(p.start.gameObject, "StartBtn", "START", go, "OnStart");
         p.unlockCost = NewLabel(p.unlock.gameObject, "UnlockCost", "");
-        NewButton(p.unlock.gameObject, "UnlockBtn", "UNLOCK");
+        NewButton(p.unlock.gameObject, "UnlockBtn", "UNLOCK", go, "OnUnlock");
         return p;
     }
 
@@ -236,7 +236,7 @@ public static partial class Scene
         item.boxNum = NewLabel(go, "AchBoxNum", "");
         item.gem_Mid = NewSprite(go, "AchGemMid", "gem");
         item.gemNum_Mid = NewLabel(go, "AchGemMidNum", "");
-        item.bonusBtn = NewButton(go, "AchClaim", "CLAIM");
+        item.bonusBtn = NewButton(go, "AchClaim", "CLAIM", go, "OnReward");
         item.progress = Child(go, "AchProgress").AddComponent<UIProgressBar>();
         item.progressFg = NewSprite(item.progress.gameObject, "AchProgressFg", "progress_fg");
         item.progressValue = NewLabel(item.progress.gameObject, "AchPercent", "");

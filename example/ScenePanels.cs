@@ -23,8 +23,10 @@ public static partial class Scene
         NewDynamicBonusEffect(uiRoot);
 
         MenuPanelManager menu = Child(uiRoot, "MenuPanel").AddComponent<MenuPanelManager>();
-        menu.achTip_Sprite = NewSprite(menu.gameObject, "AchTip", "tip_icon");
-        menu.dailyTip_Sprite = NewSprite(menu.gameObject, "DailyTip", "tip_icon");
+        menu.achAnimationBtn = NewPulseButton(menu.gameObject, "AchievementBtn", "ACHIEVEMENTS", "OnAchievement");
+        menu.dailyAnimationBtn = NewPulseButton(menu.gameObject, "DailyTaskBtn", "DAILY TASKS", "OnDailyTask");
+        menu.achTip_Sprite = NewSprite(menu.achAnimationBtn.gameObject, "AchTip", "tip_icon");
+        menu.dailyTip_Sprite = NewSprite(menu.dailyAnimationBtn.gameObject, "DailyTip", "tip_icon");
         menu.bullPrice_Label = NewLabel(menu.gameObject, "BullPrice", "");
 
         // The lasting panels and the daily task rows get short names that `send` can reach.
@@ -174,19 +176,39 @@ public static partial class Scene
         GameObject go = Child(parent, name);
         T dlg = go.AddComponent<T>();
         dlg.dsp_Label = NewLabel(go, name + "Text", "");
-        dlg.OKBtn = NewButton(go, name + "OK", "OK");
-        dlg.YESBtn = NewButton(go, name + "YES", "YES");
-        dlg.NOBtn = NewButton(go, name + "NO", "NO");
+        dlg.OKBtn = NewButton(go, name + "OK", "OK", go, "OnOK");
+        dlg.YESBtn = NewButton(go, name + "YES", "YES", go, "OnYES");
+        dlg.NOBtn = NewButton(go, name + "NO", "NO", go, "OnNO");
         dlg.uiPlayTween = NewPlayTween(go, dlg, "CloseOver", 1);
         go.SetActive(false);
         return dlg;
     }
 
-    static UIButton NewButton(GameObject parent, string name, string text)
+    /// A button with its label; with a target, its click goes to method on target (NGUI's button message).
+    static UIButton NewButton(GameObject parent, string name, string text, GameObject target = null, string method = null)
     {
         UIButton button = Child(parent, name).AddComponent<UIButton>();
         NewLabel(button.gameObject, name + "Label", text);
+        if (target != null)
+        {
+            UIButtonMessage message = button.gameObject.AddComponent<UIButtonMessage>();
+            message.target = target;
+            message.functionName = method;
+        }
         return button;
+    }
+
+    /// A menu button (click -> the menu's method) that pulses (AnimationBtn) while its tip shows.
+    static AnimationBtn NewPulseButton(GameObject menu, string name, string text, string method)
+    {
+        GameObject go = NewButton(menu, name, text, menu, method).gameObject;
+        AnimationBtn pulse = go.AddComponent<AnimationBtn>();
+        pulse.uiButtonScale = go.AddComponent<UIButtonScale>();
+        pulse.tweenValue = go.AddComponent<TweenValue>();
+        pulse.tweenValue.style = UITweener.Style.PingPong;
+        pulse.tweenValue.duration = 0.5f;
+        pulse.tweenValue.enabled = false;
+        return pulse;
     }
 
     /// A hidden pop-up panel whose tween end calls its OnAnimationOver.
@@ -226,7 +248,7 @@ public static partial class Scene
         item.progress_Slider = Child(go, "TaskProgress").AddComponent<UISlider>();
         item.progress_fg = NewSprite(item.progress_Slider.gameObject, "TaskProgressFg", "progress_fg");
         item.progress_Label = NewLabel(item.progress_Slider.gameObject, "TaskProgressText", "");
-        item.boundsBtn = NewButton(go, "TaskClaim", "CLAIM");
+        item.boundsBtn = NewButton(go, "TaskClaim", "CLAIM", go, "OnBouns");
         return go;
     }
 
@@ -251,7 +273,7 @@ public static partial class Scene
         }
         panel.gemTf = go.transform.Find("BonusDay6");
         panel.boxTf = go.transform.Find("BonusDay7");
-        NewButton(go, "BonusClaim", "CLAIM");
+        NewButton(go, "BonusClaim", "CLAIM", go, "OnClaim");
         return go;
     }
 

@@ -35,15 +35,7 @@ public static partial class Scene
         playUI.attackBtn = NewTouchButton(ui, "TouchAttack", "btn_attack", true).AddComponent<AttackButtonHandler>();
         playUI.collideBtn = NewTouchButton(ui, "TouchCollide", "btn_collide", true).AddComponent<CollideButtonHandler>();
 
-        GameObject start = NewTouchButton(ui, "TouchStart", "btn_start", false);
-        start.AddComponent<StartBtnHandler>();
-        // the start button pulses (AnimationBtn.StartAnimation) until it is pressed and let go
-        AnimationBtn pulse = start.AddComponent<AnimationBtn>();
-        pulse.uiButtonScale = start.AddComponent<UIButtonScale>();
-        pulse.tweenValue = start.AddComponent<TweenValue>();
-        pulse.tweenValue.style = UITweener.Style.PingPong;
-        pulse.tweenValue.duration = 0.5f;
-        pulse.tweenValue.enabled = false;
+        NewTouchButton(ui, "TouchStart", "btn_start", false).AddComponent<StartBtnHandler>();
         NewTouchButton(ui, "TouchView", "btn_view", false).AddComponent<SwitchViewBtnHandler>();
         NewTouchButton(ui, "TouchUnbeatable", "btn_unbeatable", false).AddComponent<UnbeatableHandler>();
     }

@@ -18,6 +18,9 @@ public class MenuPanelManager : MonoBehaviour
 
     public UISprite achTip_Sprite;
     public UISprite dailyTip_Sprite;
+    // The achievement and daily task buttons pulse while their tips show.
+    public AnimationBtn achAnimationBtn;
+    public AnimationBtn dailyAnimationBtn;
     public UILabel bullPrice_Label;
     // The menu's diary list (story levels).
     public NewDiaryPanelManager newDiaryPanelMgr;
@@ -57,17 +60,32 @@ public class MenuPanelManager : MonoBehaviour
     public void OnDailyTask()
     {
         GameInstance.Instance().PlayBtnSound();
-        ResourceMgr.Instance().dailyTaskPanel_GameObject.GetComponent<DailyTaskPanelManager>().OnShow();
+        // opens on the first row to claim, at the top when there is none
+        int id = GameInstance.Instance().TaskMgr.dailyTaskMgr.GetFirstRewardTaskId();
+        ResourceMgr.Instance().dailyTaskPanel_GameObject.GetComponent<DailyTaskPanelManager>().OnShow(Mathf.Max(id, 0));
     }
 
     public void UpdateUI_AchTip()
     {
-        M3DUtil.SetItemVisible(achTip_Sprite, GameInstance.Instance().AchMgr.HaveReward(), true);
+        UpdateUI_Tip(achTip_Sprite, achAnimationBtn, GameInstance.Instance().AchMgr.HaveReward());
     }
 
     public void UpdateUI_DailyTip()
     {
-        M3DUtil.SetItemVisible(dailyTip_Sprite, GameInstance.Instance().TaskMgr.dailyTaskMgr.HaveRewardTaskItem(), true);
+        UpdateUI_Tip(dailyTip_Sprite, dailyAnimationBtn, GameInstance.Instance().TaskMgr.dailyTaskMgr.HaveRewardTaskItem());
+    }
+
+    private void UpdateUI_Tip(UISprite tip, AnimationBtn btn, bool show)
+    {
+        M3DUtil.SetItemVisible(tip, show, true);
+        if (show)
+        {
+            btn.StartAnimation();
+        }
+        else
+        {
+            btn.EndAnimation();
+        }
     }
 
     public void UpdateUI_BullPrice()

@@ -39,7 +39,7 @@ public class CollectionsTests
         Assert.True(MenuPanelManager.Instance().achTip_Sprite.gameObject.activeSelf);
         int gems = Gems;
 
-        Scene.Send("AchItem1", "OnReward", null);
+        Scene.Send("AchItem1/AchClaim", "OnClick", null);
 
         Achivement ach = GameInstance.Instance().AchMgr.GetAch(1);
         Assert.Equal(gems + ach.RewardNum, Gems);
@@ -105,7 +105,8 @@ public class CollectionsTests
         Assert.False(GameObject.Find("WeaponItem3").GetComponent<WeaponItem>().equipBtn.isEnabled);
         Assert.False(MainPanelManager.Instance().packBag_Sprite.gameObject.activeSelf);
 
-        Scene.Send("WeaponItem2", "OnEquip", null);
+        Scene.Send("WeaponItem2/WeaponEquip", "OnClick", null);
+        Scene.Send("WeaponItem3/WeaponEquip", "OnClick", null); // locked: disabled
 
         Assert.Equal(2, GameData.Instance().depotData.equipedWeaponId);
         Assert.False(row.equipBtn.isEnabled);

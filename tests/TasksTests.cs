@@ -70,7 +70,7 @@ public class TasksTests
         Assert.Null(GameObject.Find(staysAway));
     }
 
-    // J7: claiming a finished daily task pays it, marks it and the mark survives Save/Load.
+    // J7: a daily task's claim button takes no click until the task is done, then pays once; the mark survives Save/Load.
     [Fact]
     public void ClaimedDailyTaskIsPaidMarkedAndSaved()
     {
@@ -78,16 +78,18 @@ public class TasksTests
         GameData gd = GameData.Instance();
         DailyTaskManager dtm = GameInstance.Instance().TaskMgr.dailyTaskMgr;
         MTask task = dtm.GetTask(DTVisitId.ELIMINATE_ALINE);
-        dtm.CheckTaskProgress(DTVisitId.ELIMINATE_ALINE, task.TargetNum);
-        Assert.True(dtm.HaveRewardTaskItem());
-
-        GameObject panel = ResourceMgr.Instance().dailyTaskPanel_GameObject;
-        panel.GetComponent<DailyTaskPanelManager>().UpdateUI();
-        DailyTaskItem[] items = panel.GetComponentsInChildren<DailyTaskItem>(true);
-        Assert.Equal(DailyTaskManager.TASK_NUM, items.Length);
+        DailyTaskPanelManager panel = ResourceMgr.Instance().dailyTaskPanel_GameObject.GetComponent<DailyTaskPanelManager>();
+        panel.OnShow();
+        Assert.Equal(DailyTaskManager.TASK_NUM, panel.GetComponentsInChildren<DailyTaskItem>(true).Length);
         int coins = gd.permanentData.coinNum;
         int exp = gd.depotData.dataRole.exp;
-        items[DTVisitId.ELIMINATE_ALINE].OnBouns();
+        Scene.Send("DailyTaskItem3/TaskClaim", "OnClick", null);
+        Assert.Equal(coins, gd.permanentData.coinNum);
+        dtm.CheckTaskProgress(DTVisitId.ELIMINATE_ALINE, task.TargetNum);
+        Assert.True(dtm.HaveRewardTaskItem());
+        panel.UpdateUI();
+        Scene.Send("DailyTaskItem3/TaskClaim", "OnClick", null);
+        Scene.Send("DailyTaskItem3/TaskClaim", "OnClick", null);
 
         Assert.Equal(coins + task.AddCoin, gd.permanentData.coinNum);
         Assert.Equal(exp + task.AddExp, gd.depotData.dataRole.exp);

@@ -105,30 +105,32 @@ public class WidgetsTests
         Assert.True(pause.OnShow());
     }
 
-    // J23: the start button pulses; a press holds its size, the release pulses on, after EndAnimation it does not.
+    // J23: the menu's daily task button pulses while its tip shows (a press holds it) and stops once claimed;
+    // J7: its panel opens on the row to claim.
     [Fact]
-    public void J23_PulseScalesAndAPressPausesIt()
+    public void J23_MenuButtonPulsesWhileItsTipShows()
     {
-        TestScene.Start("endless");
-        Transform btn = GameObject.Find("TouchStart").transform;
-        Scene.Send("TouchStart", "StartAnimation", null);
+        TestScene.SetUp();
+        DailyTaskManager dtm = GameInstance.Instance().TaskMgr.dailyTaskMgr;
+        dtm.CheckTaskProgress(DTVisitId.ELIMINATE_ALINE, dtm.GetTask(DTVisitId.ELIMINATE_ALINE).TargetNum);
+        Application.LoadLevel(Scene.MENU);
         TestScene.Frames(3);
+        Transform btn = GameObject.Find("DailyTaskBtn").transform;
         Assert.InRange(btn.localScale.x, 1.01f, 1.2f);
+        Assert.Equal(1f, GameObject.Find("AchievementBtn").transform.localScale.x);
 
-        Scene.Send("TouchStart", "OnPress", "true");
+        Scene.Send("DailyTaskBtn", "OnPress", "true");
         float held = btn.localScale.x;
-        TestScene.Frames(2);
+        TestScene.Frames(1);
         Assert.Equal(held, btn.localScale.x);
 
-        Scene.Send("TouchStart", "OnPress", "false");
-        TestScene.Frames(2);
-        Assert.NotEqual(held, btn.localScale.x);
-
-        Scene.Send("TouchStart", "EndAnimation", null);
-        Scene.Send("TouchStart", "OnPress", "true");
-        Scene.Send("TouchStart", "OnPress", "false");
+        Scene.Send("DailyTaskBtn", "OnPress", "false");
+        Scene.Send("DailyTaskBtn", "OnClick", null);
+        Assert.Equal(302f, GameObject.Find("DailyTaskPanel/ScrollView").GetComponent<SpringPanel>().target.y);
+        TestScene.Frames(5);
+        Scene.Send("DailyTaskItem3/TaskClaim", "OnClick", null);
         held = btn.localScale.x;
-        TestScene.Frames(2);
+        TestScene.Frames(1);
         Assert.Equal(held, btn.localScale.x);
     }
 
