@@ -9,10 +9,12 @@ public static partial class Scene
     {
         EngineHost.RegisterPrefab("UI/DailyTaskItem", NewDailyTaskItem());
         EngineHost.RegisterPrefab("UI/DailyTaskPanel", NewScrollPanel<DailyTaskPanelManager>("DailyTaskPanel", "DAILY TASKS"));
-        EngineHost.RegisterPrefab("UI/SlotItem", NewTitled("SlotItem", "?"));
-        EngineHost.RegisterPrefab("UI/SlotPanel", NewTitled("SlotPanel", "LUCKY SLOT"));
-        EngineHost.RegisterPrefab("UI/ShopItem", NewTitled("ShopItem", "Hamburger x5"));
-        EngineHost.RegisterPrefab("UI/ShopPanel", NewScrollPanel<ScrollAnimationPanel>("ShopPanel", "SHOP"));
+        EngineHost.RegisterPrefab("UI/SlotItem", NewSlotItem());
+        GameObject slot = NewScrollPanel<SlotPanelManager>("SlotPanel", "LUCKY SLOT");
+        NewButton(slot, "SlotSpin", "SPIN " + SlotPanelManager.SPIN_COST);
+        EngineHost.RegisterPrefab("UI/SlotPanel", slot);
+        EngineHost.RegisterPrefab("UI/ShopItem", NewShopItem());
+        EngineHost.RegisterPrefab("UI/ShopPanel", NewScrollPanel<ShopPanelManager>("ShopPanel", "SHOP"));
         EngineHost.RegisterPrefab("UI/DailyBonusPanel", NewDailyBonusPanel());
         EngineHost.RegisterPrefab("UI/LimitedTimePanel", NewTitled("LimitedTimePanel", "LIMITED TIME OFFER"));
     }
@@ -31,7 +33,8 @@ public static partial class Scene
         ResourceMgr res = ResourceMgr.Instance();
         res.dailyBonusPanel_GameObject.name = "DailyBonusPanel";
         NameRows(res.dailyTaskPanel_GameObject, "DailyTaskPanel", res.dailyTaskPanel_GameObject.GetComponent<DailyTaskPanelManager>().uIGrid, "DailyTaskItem");
-        res.shopPanel_GameObject.name = "ShopPanel";
+        res.slotPanel_GameObject.name = "SlotPanel";
+        NameRows(res.shopPanel_GameObject, "ShopPanel", res.shopPanel_GameObject.GetComponent<ShopPanelManager>().uIGrid, "ShopItem");
     }
 
     static partial void BuildPlay_Panels(SimulatorWorldController swc, GameObject uiRoot)
@@ -227,6 +230,27 @@ public static partial class Scene
         item.progress_fg = NewSprite(item.progress_Slider.gameObject, "TaskProgressFg", "progress_fg");
         item.progress_Label = NewLabel(item.progress_Slider.gameObject, "TaskProgressText", "");
         item.boundsBtn = NewButton(go, "TaskClaim", "CLAIM");
+        return go;
+    }
+
+    static GameObject NewSlotItem()
+    {
+        GameObject go = NewPrefabRoot("SlotItem");
+        SlotItem item = go.AddComponent<SlotItem>();
+        item.icon_Sprite = NewSprite(go, "SlotIcon", "");
+        item.num_Label = NewLabel(go, "SlotNum", "");
+        item.light_Sprite = NewSprite(go, "SlotLight", "slot_light");
+        return go;
+    }
+
+    static GameObject NewShopItem()
+    {
+        GameObject go = NewPrefabRoot("ShopItem");
+        ShopItem item = go.AddComponent<ShopItem>();
+        item.icon_Sprite = NewSprite(go, "ShopIcon", "");
+        item.num_Label = NewLabel(go, "ShopNum", "");
+        item.price_Label = NewLabel(go, "ShopPrice", "");
+        NewButton(go, "ShopBuy", "BUY");
         return go;
     }
 

@@ -75,6 +75,8 @@ public class GameInstance
         resMgr.backpackPanel_GameObject.GetComponent<BackpackPanelManager>().InitWeapon(BackpackMgr, resMgr.weaponItem_Prefab);
         resMgr.dailyTaskPanel_GameObject.GetComponent<DailyTaskPanelManager>().InitItems(TaskMgr.dailyTaskMgr, resMgr.dailyTaskItem_Prefab);
         resMgr.diaryPanel_GameObject.GetComponent<DiaryPanelManager>().InitDiary(DiaryMgr, resMgr.diaryItem_Prefab);
+        resMgr.slotPanel_GameObject.GetComponent<SlotPanelManager>().InitItems(SlotMgr, resMgr.slotItem_Prefab);
+        resMgr.shopPanel_GameObject.GetComponent<ShopPanelManager>().InitItems(resMgr.shopItem_Prefab);
 
         // The achievement panel is not among ResourceMgr's static panels: made here the same way.
         GameObject achPanel = Object.Instantiate(Resources.Load("UI/AchivementPanel")) as GameObject;

@@ -47,7 +47,7 @@ public class MenuPanelManager : MonoBehaviour
         newDiaryPanelMgr.OnShow();
     }
 
-    // The menu's daily bonus and daily task buttons.
+    // The menu's daily bonus, daily task and slot buttons.
     public void OnDailyBonus()
     {
         GameInstance.Instance().PlayBtnSound();
@@ -58,6 +58,12 @@ public class MenuPanelManager : MonoBehaviour
     {
         GameInstance.Instance().PlayBtnSound();
         ResourceMgr.Instance().dailyTaskPanel_GameObject.GetComponent<DailyTaskPanelManager>().OnShow();
+    }
+
+    public void OnSlot()
+    {
+        GameInstance.Instance().PlayBtnSound();
+        ResourceMgr.Instance().slotPanel_GameObject.GetComponent<SlotPanelManager>().OnShow();
     }
 
     public void UpdateUI_AchTip()

@@ -131,4 +131,41 @@ public class PanelsTests
         TestScene.Frames(1);
         Assert.Contains("HungerLabel: Hunger 45%", Scene.Screen());
     }
+
+    // J12: a spin takes its coins and pays the drawn slot, counted by its daily row and achievement; without the coins it is refused.
+    [Fact]
+    public void SlotSpinPaysTheDrawnSlotAndIsRefusedWithoutCoins()
+    {
+        TestScene.SetUp();
+        GameInstance gi = GameInstance.Instance();
+        System.Array.Clear(gi.SlotMgr.slotProbabilitys);
+        gi.SlotMgr.slotProbabilitys[6] = 1;   // 3 gems
+        Application.LoadLevel(Scene.MENU);
+        PermanentData pd = GameData.Instance().permanentData;
+        pd.coinNum = SlotPanelManager.SPIN_COST;
+        Scene.Send("MenuPanel", "OnSlot", null);
+        Scene.Send("SlotPanel", "OnSpin", null);
+        Scene.Send("SlotPanel", "OnSpin", null);
+        Assert.Equal(0, pd.coinNum);
+        Assert.Equal(3, pd.gemNum);
+        Assert.NotNull(GameObject.Find("SlotLight"));
+        Assert.True(gi.TaskMgr.dailyTaskMgr.GetTask(DTVisitId.PLAY_SLOT).IsCompleted);
+        Assert.Equal(1, gi.AchMgr.achs[17].CurNum);
+        Assert.Contains("TipText: Not enough coins", Scene.Screen());
+    }
+
+    // The shop sells a hamburger pack for its coins and the HUD follows; without the coins nothing is sold.
+    [Fact]
+    public void ShopBuyAddsHamburgersForCoins()
+    {
+        TestScene.Start("endless");
+        PermanentData pd = GameData.Instance().permanentData;
+        pd.coinNum = 500;
+        Scene.Send("SimulatorWorld", "OnShop_Food", null);
+        Scene.Send("ShopItem1", "OnBuy", null);   // 5 for 450
+        Scene.Send("ShopItem1", "OnBuy", null);
+        Assert.Equal(50, pd.coinNum);
+        Assert.Equal(8, pd.hamburger);
+        Assert.Contains("Hamburger: x8", Scene.Screen());
+    }
 }
