@@ -36,6 +36,9 @@ public class BarnController : IInteract
     public void OnEnemyDie(EnemyController eC)
     {
         killEnemyNum++;
+        GameInstance.Instance().AchMgr.CheckNewUnlock(9, 1);
+        // The raider comes back after its refresh time, as the level's enemies do.
+        SimulatorWorldController.instance.lvEditor.OnEnemyDie(null, eC);
         GameInstance.Instance().TaskMgr.challengeTaskMgr.CheckTaskProgress(CTVisitId.DEFENSE_BASE, 1);
         if (GameInstance.Instance().TaskMgr.lvTaskMgr.CheckLvTaskCompleted(LTVisitId.DEFENSE_BASE, 1))
         {

@@ -109,6 +109,7 @@ public class BullPlayerController : IInteract
         }
         isJumping = true;
         jumpVelocity = Setting.jumpSpeed;
+        GameInstance.Instance().AchMgr.CheckNewUnlock(8, 1);
     }
 
     /// Grabs the nearest interactable within reach; a second press lets it go.
@@ -136,6 +137,7 @@ public class BullPlayerController : IInteract
             tongueJoint = body.gameObject.AddComponent<SpringJoint>();
         }
         tongueJoint.connectedBody = rigidbody;
+        GameInstance.Instance().AchMgr.CheckNewUnlock(3, 1);
     }
 
     /// Fires the equipped weapon: every interactable in front within its range is blown up.
@@ -167,6 +169,7 @@ public class BullPlayerController : IInteract
             return;
         }
         GameData.Instance().permanentData.hamburger--;
+        GameInstance.Instance().AchMgr.CheckNewUnlock(4, 1);
         AddHpAndHunger_ByPercent(Setting.hamburgerHpPercent, Setting.hamburgerHungerPercent);
         SimulatorWorldController.instance.InfPanelManager.talkingDlgMgr.ShowOuter(TalkingManager.EAT_FOOD);
     }

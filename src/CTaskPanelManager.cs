@@ -52,7 +52,7 @@ public class CTaskPanelManager : MonoBehaviour
 	public void UpdateUI (MTask task)
 	{
         // Endless mode shows the given task. Story mode ignores the argument, uses the current
-        // level task and appends the diary's time limit.
+        // level task and appends the diary's time limit, if it has one.
         switch (GameState.Instance().M_SceneState)
         {
             case SceneState.ENDLESS:
@@ -82,8 +82,8 @@ public class CTaskPanelManager : MonoBehaviour
                 curNum = task.CurNum;
                 int lastTime = diary.TaskTime;
                 dsp = task.Dsp.Replace("[num]", "[99ff00]" + curNum + "/" + targetNum + "[-]") +
-                          " in " +
-                          "[99ff00]" + lastTime + " s[-]";
+                          (lastTime > 0 ? " in " +
+                          "[99ff00]" + lastTime + " s[-]" : "");
                 if (diary.TaskId == 7)
                 {
                     dsp = GetDefense_BaseDsp(dsp);

@@ -199,6 +199,7 @@ public class ChallengeTaskManager
         SimulatorWorldController.instance.IHM.OnInteract(string.Empty, InteractAction.COMPLETED_TASK);
         SimulatorWorldController.instance.BPC.Reward(curTask, 2.8f);
         GameInstance.Instance().TaskMgr.dailyTaskMgr.CheckTaskProgress(DTVisitId.COMPLISH_TASK, 1);
+        GameInstance.Instance().AchMgr.CheckNewUnlock(0, 1);
     }
 
     /// <summary>

@@ -59,6 +59,7 @@ public class ChestController : MonoBehaviour
         dBData.endPot = ToUIPot(bPC.ActualCenter);
         DynamicBonusEffect.Instance().StartAnimation(dBData);
         SoundManager.Instance().PlaySound2D(5, 1f);
+        GameInstance.Instance().AchMgr.CheckNewUnlock(14, 1);
         IReset();
         ResourceMgr.Instance().m_ChestController_Pools.Free(this);
     }

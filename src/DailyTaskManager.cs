@@ -40,7 +40,12 @@ public class DailyTaskManager
 	{
 		MTask task = GetTask(visiteId);
 		// Index must be one of the DTVisitId values (0..8); any other value throws.
+		bool completed = task.IsCompleted;
 		task.AddNum(addNum);
+		if (!completed && task.IsCompleted)
+		{
+			GameInstance.Instance().AchMgr.CheckNewUnlock(15, 1);
+		}
 	}
 
 	public MTask GetTask(int id)

@@ -102,11 +102,23 @@ public class PermanentData
     public void AddCoinNum(int num)
     {
         coinNum += num;
+        CountEarned(18, num);
     }
 
     public void AddGemNum(int num)
     {
         gemNum += num;
+        CountEarned(13, num);
+    }
+
+    // Earned coins and gems count for their achievements, whose rows are redrawn; spending counts nothing.
+    static void CountEarned(int achId, int num)
+    {
+        if (num > 0)
+        {
+            GameInstance.Instance().AchMgr.CheckNewUnlock(achId, num);
+            GameInstance.Instance().AchPanelMgr.UpdateUI_AchItem_CoinAndGem();
+        }
     }
 }
 
@@ -147,13 +159,23 @@ public class DepotData
     {
         for (int i = 0; i < nums.Length; i++)
         {
-            parts[i] += nums[i];
+            Add_Parts_Num(i, nums[i]);
         }
     }
 
+    // Parts count for achievement 10, each weapon they complete (build) for its daily task.
     public void Add_Parts_Num(int id, int num)
     {
         parts[id] += num;
+        GameInstance gi = GameInstance.Instance();
+        gi.AchMgr.CheckNewUnlock(10, num);
+        foreach (Weapon weapon in gi.BackpackMgr.weapons)
+        {
+            if (weapon.PartsId == id && weapon.IsHave && parts[id] - num < weapon.PartsNum)
+            {
+                gi.TaskMgr.dailyTaskMgr.CheckTaskProgress(DTVisitId.EQUIPMENT_UPGRADE, 1);
+            }
+        }
     }
 }
 
@@ -181,6 +203,7 @@ public class DataRole
             exp -= GetLvUpExp();
             lv++;
             lvUp = true;
+            GameInstance.Instance().AchMgr.CheckNewUnlock(19, 1);
         }
         return lvUp;
     }

@@ -58,11 +58,12 @@ public class GameInstance
         GameData gameData = GameData.Load();
 
         TaskMgr = new TaskManager();
+        AchMgr = new AchivementManager();
         if (gameData.isNewDay)
         {
             TaskMgr.dailyTaskMgr.InitRecord();
+            TaskMgr.dailyTaskMgr.CheckTaskProgress(DTVisitId.STAR_DAY, 1);
         }
-        AchMgr = new AchivementManager();
         DiaryMgr = new DiaryManager();
         BackpackMgr = new BackpackManager();
         SlotMgr = new SlotManager();
@@ -251,6 +252,8 @@ public class GameInstance
             score = rData.killAlienNum * 100 + rData.finishedTaskNum * 200 + timeLeft * 10;
             stars = DiaryMgr.PassDiary(GameData.Instance().depotData.lastPlayDiaryId, score,
                 rData.killAlienNum, rData.finishedTaskNum, rData.hurt, timeLeft);
+            TaskMgr.dailyTaskMgr.CheckTaskProgress(DTVisitId.SCORE_CHALLENGE, score);
+            AchMgr.CheckNewUnlock(12, 1);
             GameData.Instance().Save();
         }
         S_VictoryPanelManager panel = SimulatorWorldController.instance.victoryPanelMgr;

@@ -47,7 +47,7 @@ public class PlayPanel : MonoBehaviour
         bool story = GameState.Instance().M_SceneState == SceneState.STORY;
         M3DUtil.SetItemVisible(day_Label, !story, true);
         M3DUtil.SetItemVisible(dayProgress_Slider, !story, true);
-        M3DUtil.SetItemVisible(time_Label, story, true);
+        M3DUtil.SetItemVisible(time_Label, story && !GameInstance.Instance().IsTutorialLv(), true);
     }
 
     void Update()

@@ -341,7 +341,11 @@ public class SimulatorWorldController : MonoBehaviour
     /// </summary>
     public void OnLoadingFnishied_StoryMode()
     {
-        UpdateTaskTimeLabel();
+        // The tutorial has no time limit: no time label and no warning.
+        if (!GameInstance.Instance().IsTutorialLv())
+        {
+            UpdateTaskTimeLabel();
+        }
         GameInstance.Instance().OnLvTaskPanelShow(lvTaskPanelMgr, false);
         lvTaskPanelMgr.OnShowOver_Delegate = GameInstance.Instance().Tutorial_StoryMode;
 

@@ -37,5 +37,6 @@ public class WeaponItem : MonoBehaviour
     {
         GameInstance.Instance().PlayBtnSound();
         backpackPanelMgr.EquipWeapon(weapon);
+        GameInstance.Instance().TaskMgr.dailyTaskMgr.CheckTaskProgress(DTVisitId.EQUIPMENT_FILLING, 1);
     }
 }

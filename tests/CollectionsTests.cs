@@ -265,4 +265,20 @@ public class CollectionsTests
             PerformanceUtil.IsWorstConfigure = false;
         }
     }
+
+    // J9: earned coins and gems count for their achievements and redraw their rows in the open panel; spending counts nothing.
+    [Fact]
+    public void EarnedCoinsAndGemsMoveTheirAchievementRows()
+    {
+        StartMenu();
+        Scene.Send("MenuPanel", "OnAchievement", null);
+        TestScene.Frames(5);
+        PermanentData pd = GameData.Instance().permanentData;
+        pd.AddCoinNum(1000);
+        pd.AddGemNum(10);
+        pd.AddGemNum(-5);
+        Assert.Equal(10, GameInstance.Instance().AchMgr.achs[13].CurNum);
+        Assert.True(GameObject.Find("AchItem13").GetComponent<AchItem>().bonusBtn.gameObject.activeSelf);
+        Assert.True(GameObject.Find("AchItem18").GetComponent<AchItem>().bonusBtn.gameObject.activeSelf);
+    }
 }

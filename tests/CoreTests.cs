@@ -116,7 +116,7 @@ public class CoreTests
         gd = GameData.Instance();
         Assert.Equal(2, gd.permanentData.dailyBonusDays);
         Assert.False(gd.permanentData.isDailyBonused);
-        Assert.Equal(0, GameInstance.Instance().TaskMgr.dailyTaskMgr.GetTask(0).CurNum);
+        Assert.Equal(1, GameInstance.Instance().TaskMgr.dailyTaskMgr.GetTask(0).CurNum);   // cleared, then today's start
 
         // The same day again changes nothing.
         gd.permanentData.isDailyBonused = true;

@@ -92,7 +92,7 @@ public class TasksTests
         Assert.Equal(coins + task.AddCoin, gd.permanentData.coinNum);
         Assert.Equal(exp + task.AddExp, gd.depotData.dataRole.exp);
         Assert.True(task.IsReward);
-        Assert.False(dtm.HaveRewardTaskItem());
+        Assert.Equal(DTVisitId.STAR_DAY, dtm.GetFirstRewardTaskId());   // the only one left
         Assert.Equal(DailyTaskManager.TASK_NUM, dtm.tasks.Length);
 
         typeof(GameData).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
@@ -209,5 +209,23 @@ public class TasksTests
         Assert.Equal(task.TargetNum, task.CurNum);
         Assert.True(task.IsCompleted);
         Assert.Contains("[99ff00]" + task.TargetNum + "/" + task.TargetNum + "[-]", Scene.Screen());
+    }
+
+    // J7: the day's first start, a weapon built from its parts and a won level's score move their daily rows; each finished row counts for achievement 15.
+    [Fact]
+    public void DailyRowsMoveWhereTheGameDoesTheirAction()
+    {
+        TestScene.Start("story", 1);
+        GameInstance gi = GameInstance.Instance();
+        DailyTaskManager dtm = gi.TaskMgr.dailyTaskMgr;
+        Assert.True(dtm.GetTask(DTVisitId.STAR_DAY).IsCompleted);
+        GameData.Instance().depotData.Add_Parts_Num(0, 3);   // weapon 0 is built
+        Assert.True(dtm.GetTask(DTVisitId.EQUIPMENT_UPGRADE).IsCompleted);
+        Assert.Equal(2, gi.AchMgr.achs[15].CurNum);
+        Scene.Send("LvTaskPanel", "OnHide", null);
+        TestScene.Frames(1);
+        SimulatorWorldController.instance.OnVictory();
+        TestScene.Frames(50);
+        Assert.True(dtm.GetTask(DTVisitId.SCORE_CHALLENGE).CurNum > 0);
     }
 }
