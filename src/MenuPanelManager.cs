@@ -50,7 +50,7 @@ public class MenuPanelManager : MonoBehaviour
         newDiaryPanelMgr.OnShow();
     }
 
-    // The menu's daily bonus and daily task buttons.
+    // The menu's daily bonus, daily task and slot buttons.
     public void OnDailyBonus()
     {
         GameInstance.Instance().PlayBtnSound();
@@ -63,6 +63,12 @@ public class MenuPanelManager : MonoBehaviour
         // opens on the first row to claim, at the top when there is none
         int id = GameInstance.Instance().TaskMgr.dailyTaskMgr.GetFirstRewardTaskId();
         ResourceMgr.Instance().dailyTaskPanel_GameObject.GetComponent<DailyTaskPanelManager>().OnShow(Mathf.Max(id, 0));
+    }
+
+    public void OnSlot()
+    {
+        GameInstance.Instance().PlayBtnSound();
+        ResourceMgr.Instance().slotPanel_GameObject.GetComponent<SlotPanelManager>().OnShow();
     }
 
     public void UpdateUI_AchTip()

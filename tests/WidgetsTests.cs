@@ -115,6 +115,7 @@ public class WidgetsTests
     {
         TestScene.SetUp();
         DailyTaskManager dtm = GameInstance.Instance().TaskMgr.dailyTaskMgr;
+        dtm.GetTask(DTVisitId.STAR_DAY).OnReward();   // today's start claimed: row 3 is the one to claim
         dtm.CheckTaskProgress(DTVisitId.ELIMINATE_ALINE, dtm.GetTask(DTVisitId.ELIMINATE_ALINE).TargetNum);
         Application.LoadLevel(Scene.MENU);
         TestScene.Frames(3);
