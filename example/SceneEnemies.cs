@@ -65,12 +65,16 @@ public static partial class Scene
         patrol.enemyRegion = region;
         patrol.patrolRoute = region.patrolRoute;
 
-        // the barn attacker waits (inactive) until the barn is attacked
-        EnemyController barnAttacker = NewEnemy("EnemyBarn", lvTf, new Vector3(45f, 0f, 30f), 3, 0);
-        barnAttacker.isAttackBarn = true;
-        barnAttacker.alertRadius = 20f;
-        barnAttacker.gameObject.SetActive(false);
-        swc.barnController.attackers.Add(barnAttacker);
+        // the three barn attackers (east, north, south of the barn) wait (inactive) until the barn is attacked
+        Vector3[] barnPots = { new Vector3(45f, 0f, 30f), new Vector3(30f, 0f, 55f), new Vector3(30f, 0f, 10f) };
+        for (int i = 0; i < barnPots.Length; i++)
+        {
+            EnemyController barnAttacker = NewEnemy(i == 0 ? "EnemyBarn" : "EnemyBarn" + i, lvTf, barnPots[i], 3, 0);
+            barnAttacker.isAttackBarn = true;
+            barnAttacker.alertRadius = 20f;
+            barnAttacker.gameObject.SetActive(false);
+            swc.barnController.attackers.Add(barnAttacker);
+        }
 
         // the boss waits (inactive) until the assassination starts
         EnemyController boss = NewEnemy("EnemyBoss", lvTf, new Vector3(-20f, 0f, 30f), 4, 2);

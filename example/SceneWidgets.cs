@@ -1,16 +1,12 @@
 // The old touch UI's part of the play scene: the "World" object with the camera it moves, the
 // attack/collide buttons of PlayUIManager, the start / view / unbeatable touch buttons; also the
-// navigation track and the big objects ObjectLayerManager puts on their grid cell's layer.
+// navigation track and the car driving it.
 using UnityEngine;
 
 public static partial class Scene
 {
     static partial void BuildPlay_Widgets(SimulatorWorldController swc, GameObject uiRoot)
     {
-        // the barn is the big object kept on its cell's layer (the list outlives the scene)
-        ObjectLayerManager.gameObjects.Clear();
-        ObjectLayerManager.gameObjects.Add(swc.barnController.gameObject);
-
         GameObject cam = new GameObject("MainCamera");
         cam.tag = "MainCamera";
         WorldController world = new GameObject("World").AddComponent<WorldController>();
@@ -29,6 +25,7 @@ public static partial class Scene
             Child(line, "p1").transform.position = pots[(i + 1) % pots.Length];
         }
         track.AddComponent<DrawLine>().startLineIndex = 1;
+        NewWorldObject("Car", swc.transform, pots[1], new Vector3(2f, 1.5f, 4f)).AddComponent<CarController>();
 
         GameObject ui = Child(uiRoot, "PlayUI");
         PlayUIManager playUI = ui.AddComponent<PlayUIManager>();

@@ -1,5 +1,5 @@
 // The play world's part of the scenes: the effect prefabs and quality resources; the player bull,
-// the barn and the level editor object.
+// the barn, the challenge objects, a gas bucket, crates to knock over and the level editor object.
 using UnityEngine;
 
 public static partial class Scene
@@ -36,6 +36,21 @@ public static partial class Scene
         GameObject barn = NewWorldObject("Barn", worldTf, new Vector3(30f, 0f, 30f), new Vector3(10f, 6f, 10f));
         swc.barnController = barn.AddComponent<BarnController>();
 
+        // achievements 6 and 7 (treadmill, cannon) and 2 (basketball) count on them
+        NewChallengeObject("SpringMattress", worldTf, new Vector3(10f, 0f, 0f), CTVisitId.CHNALLENGE_MATTERSS, 0);
+        NewChallengeObject("SpinJumper", worldTf, new Vector3(20f, 0f, 0f), CTVisitId.ROTARY_DISK, 0);
+        NewChallengeObject("Treadmill", worldTf, new Vector3(30f, 0f, 0f), CTVisitId.CHALLENGE_TREADMILLS, 6);
+        NewChallengeObject("Cannon", worldTf, new Vector3(40f, 0f, 0f), CTVisitId.CHNALLENGE_CANNON, 7);
+        NewChallengeObject("AirConditioner", worldTf, new Vector3(50f, 0f, 0f), CTVisitId.ON_AIRCONDITION, 0);
+        swc.BasketballFrame = NewChallengeObject("BasketballFrame", worldTf, new Vector3(-10f, 0f, 0f), CTVisitId.FUTURE_STAR, 2);
+        NewWorldObject("GasBucket", worldTf, new Vector3(0f, 0f, -10f), Vector3.one).AddComponent<IInteract>();
+        for (int i = 0; i < 3; i++)
+        {
+            GameObject crate = NewWorldObject("Crate" + i, worldTf, new Vector3(-10f - 3f * i, 0f, -10f), Vector3.one);
+            crate.AddComponent<IInteract>();
+            crate.AddComponent<Rigidbody>();
+        }
+
         GameObject lvEditor = new GameObject("LvEditor");
         lvEditor.transform.parent = worldTf;
         lvEditor.AddComponent<HideManager>();
@@ -44,6 +59,14 @@ public static partial class Scene
         GameObject uiRoot3D = new GameObject("UIRoot3D");
         uiRoot3D.transform.parent = worldTf;
         swc.UIRoot3DTf = uiRoot3D.transform;
+    }
+
+    static ChallengeObject NewChallengeObject(string name, Transform parent, Vector3 pot, int taskId, int achId)
+    {
+        ChallengeObject co = NewNode(name, parent, pot).gameObject.AddComponent<ChallengeObject>();
+        co.taskId = taskId;
+        co.achId = achId;
+        return co;
     }
 
     /// An object standing at pot with a box collider of the given size resting on the ground.

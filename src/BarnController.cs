@@ -18,6 +18,11 @@ public class BarnController : IInteract
         get { return collider.bounds.center; }
     }
 
+    void Start()
+    {
+        ObjectLayerManager.gameObjects.Add(gameObject);
+    }
+
     public void StartAttacked()
     {
         killEnemyNum = 0;

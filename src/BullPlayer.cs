@@ -7,6 +7,9 @@ using UnityEngine;
 public class BullPlayer
 {
     SimulatorWorldController swc;
+    // seconds of the current run and in the air not yet counted for the challenge
+    float runTime;
+    float airTime;
 
     public BullPlayer(SimulatorWorldController swc)
     {
@@ -44,6 +47,8 @@ public class BullPlayer
             }
         }
         tf.position = pot;
+        runTime = dir.sqrMagnitude > 0 ? CountSeconds(CTVisitId.ALL_THE_WAY, runTime + dt) : 0;
+        airTime = bPC.IsJumping ? CountSeconds(CTVisitId.STAY_IN_AIR, airTime + dt) : airTime;
 
         // The grabbed body is carried in front of the head.
         Rigidbody grabbed = bPC.GrabbedBody;
@@ -51,5 +56,15 @@ public class BullPlayer
         {
             grabbed.transform.position = bPC.ActualCenter + tf.forward;
         }
+    }
+
+    static float CountSeconds(int taskId, float time)
+    {
+        if (time >= 1f)
+        {
+            GameInstance.Instance().TaskMgr.challengeTaskMgr.CheckTaskProgress(taskId, 1);
+            time -= 1f;
+        }
+        return time;
     }
 }

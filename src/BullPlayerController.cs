@@ -7,6 +7,8 @@ using System.Collections.Generic;
 public class BullPlayerController : IInteract
 {
     public const int NO_WEAPON = -1;
+    // weapon hits on aliens from this far count as long-range shots
+    public const float LONG_RANGE = 6f;
 
     // set by JoystickHandler, used by BullPlayer
     [System.NonSerialized]
@@ -63,6 +65,11 @@ public class BullPlayerController : IInteract
         get { return tongueJoint != null && tongueJoint.connectedBody != null ? tongueJoint.GetComponent<Rigidbody>() : null; }
     }
 
+    static ChallengeTaskManager Ctm
+    {
+        get { return GameInstance.Instance().TaskMgr.challengeTaskMgr; }
+    }
+
     PlayerSetting Setting
     {
         get { return SimulatorWorldController.playerSetting; }
@@ -116,6 +123,12 @@ public class BullPlayerController : IInteract
     {
         if (GrabbedBody != null)
         {
+            ChallengeObject frame = SimulatorWorldController.instance.BasketballFrame;
+            if (frame != null && frame.Near(GrabbedBody.transform.position))
+            {
+                frame.Use();
+            }
+            Ctm.CheckTaskProgress(CTVisitId.FLING_COW, 1);
             tongueJoint.connectedBody = null;
             tongueJoint = null;
             return;
@@ -155,6 +168,14 @@ public class BullPlayerController : IInteract
             if (target != this && IsInFront(target, Setting.weaponRadius))
             {
                 SimulatorWorldController.instance.IHM.Attack(this, transform, target.transform, strength, damage);
+                if (target is EnemyController)
+                {
+                    Ctm.CheckTaskProgress(CTVisitId.BECOME_SHOOTER, 1);
+                    if ((target.transform.position - transform.position).sqrMagnitude >= LONG_RANGE * LONG_RANGE)
+                    {
+                        Ctm.CheckTaskProgress(CTVisitId.LONG_RANGE_SHOOTER, 1);
+                    }
+                }
             }
         }
     }

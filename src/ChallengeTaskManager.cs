@@ -208,7 +208,7 @@ public class ChallengeTaskManager
     public void RewardDelay(float time)
     {
         int expNum = curTask.AddExp;
-        GameData.Instance().depotData.dataRole.AddExp(expNum);
+        SimulatorWorldController.instance.RoleAddExp(expNum);
 
         float addHpPercent = curTask.AddHP / 100f;
         float addHungerPercent = curTask.AddHunger / 100f;
@@ -243,6 +243,7 @@ public class ChallengeTaskManager
         int id = record.m_Id;
         MTask curTask = GetTask(id);
         curTaskValid = true;
+        leftTaskId.Remove(id);
         curTask.M_Record = record;
         this.curTask = curTask;
 

@@ -486,6 +486,7 @@ public class EnemyController : HumanController
 		GameInstance.Instance().AchMgr.CheckNewUnlock(5,1);
 		
 		GameInstance.Instance().TaskMgr.challengeTaskMgr.CheckTaskProgress(13,1);
+		GameInstance.Instance().TaskMgr.challengeTaskMgr.CheckTaskProgress(CTVisitId.SCORE_CHALLENGE,100);
 		GameInstance.Instance().TaskMgr.dailyTaskMgr.CheckTaskProgress(3,1);
 		
 		// Incremented after the drop, so the first kill sees killAlienNum at 0 in ComputeDrop.

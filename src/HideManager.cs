@@ -195,6 +195,10 @@ public class HideManager : MonoBehaviour
         CheckPeopleHide();
         CheckStaticObjectHide();
         CheckPlantsObjectHide();
+        if (this == SimulatorWorldController.instance.hideManager)
+        {
+            ObjectLayerManager.UpdateLayer();
+        }
     }
 
     private void CheckStaticObjectHide()

@@ -61,6 +61,10 @@ public class InteractHandlerMananger
         }
         onceAttackedObjects.Add(interact.gameObject);
         interact.OnAttacked(source, dir, strength, damage, attackEffect);
+        if (attackEffect == AttackEffect.KNOCK_DOWN && GetObjectType(target) == MainInteractObjectType.PEOPLE)
+        {
+            GameInstance.Instance().TaskMgr.challengeTaskMgr.CheckTaskProgress(CTVisitId.DANCE_WITH_HUMAN, 1);
+        }
     }
 
     public void AttackBarn(string name, Transform source, Transform target, Vector3 dir, float strength, float damage, AttackEffect attackEffect, List<GameObject> onceAttackedObjects)
@@ -72,6 +76,11 @@ public class InteractHandlerMananger
     public void AttackBomb(Transform target, Vector3 dir, float strength)
     {
         TALSALIOUtil.AddEffect_World(target.gameObject, ResourceMgr.Instance().bomb_Prefab, target.position);
+        MainInteractObjectType type = GetObjectType(target);
+        if (type != MainInteractObjectType.BOMB)
+        {
+            GameInstance.Instance().TaskMgr.challengeTaskMgr.CheckTaskProgress(type == MainInteractObjectType.CAR ? CTVisitId.TRAFFIC_ACCIDENT : CTVisitId.GAS_STATION_EVENT, 1);
+        }
         AttackSimpleObject(target, dir + Vector3.up, strength);
     }
 
@@ -82,6 +91,7 @@ public class InteractHandlerMananger
         if (body != null)
         {
             body.velocity += dir.normalized * strength;
+            GameInstance.Instance().TaskMgr.challengeTaskMgr.CheckTaskProgress(CTVisitId.TROUBLE_CAUSER, 1);
         }
     }
 

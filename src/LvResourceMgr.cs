@@ -7,6 +7,8 @@ public class LvResourceMgr
 {
     public static void Load()
     {
+        // the moving objects of the new level add themselves in their Start
+        ObjectLayerManager.gameObjects.Clear();
         ObjectLayerManager.InitColideLayer();
         ObjectLayerManager.SetIgnoreLayer();
         ObjectLayerManager.UpdateLayer();

@@ -12,7 +12,7 @@ public class SimulatorWorldController : MonoBehaviour
 
     private JoystickHandler joystickHandler;
     public static PlayerSetting playerSetting;
-    public BasketballFrame BasketballFrame;
+    public ChallengeObject BasketballFrame;
     
     //object_interactio
     private InteractHandlerMananger interactHandlerManager;
