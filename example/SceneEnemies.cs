@@ -66,7 +66,7 @@ public static partial class Scene
         patrol.patrolRoute = region.patrolRoute;
 
         // the three barn attackers (east, north, south of the barn) wait (inactive) until the barn is attacked
-        Vector3[] barnPots = { new Vector3(45f, 0f, 30f), new Vector3(30f, 0f, 55f), new Vector3(30f, 0f, 10f) };
+        Vector3[] barnPots = { new Vector3(45f, 0f, 30f), new Vector3(30f, 0f, 50f), new Vector3(30f, 0f, 10f) };
         for (int i = 0; i < barnPots.Length; i++)
         {
             EnemyController barnAttacker = NewEnemy(i == 0 ? "EnemyBarn" : "EnemyBarn" + i, lvTf, barnPots[i], 3, 0);

@@ -210,4 +210,23 @@ public class TasksTests
         Assert.True(task.IsCompleted);
         Assert.Contains("[99ff00]" + task.TargetNum + "/" + task.TargetNum + "[-]", Scene.Screen());
     }
+
+    // Kinds are fed where their action happens: a jump beside the mattress counts nothing, three
+    // landings on it finish Bounce and pay it.
+    [Fact]
+    public void MattressLandingsFeedBounce()
+    {
+        TestScene.SetUp();
+        GameData.Instance().depotData.curTaskRecord = new TaskRecord(CTVisitId.CHNALLENGE_MATTERSS, 0);
+        Scene.StartGame("endless", 1);
+        for (int i = 0; i < 4; i++)
+        {
+            Scene.Send("SimulatorWorld", "OnJump", null);
+            TestScene.Frames(10);
+            Assert.Equal(i, Ctm().CurTask.CurNum);
+            SimulatorWorldController.instance.BPC.transform.position = new Vector3(10f, 0f, 0f);
+        }
+        TestScene.Frames(30);
+        Assert.Equal(50, GameData.Instance().permanentData.coinNum);
+    }
 }

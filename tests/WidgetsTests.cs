@@ -269,4 +269,20 @@ public class WidgetsTests
         Scene.Send("TouchCollide", "OnClick", null);
         Assert.Equal(z + 6f, Bull.transform.position.z, 3);
     }
+
+    // The car drives round the track from its start (line 1) at 5 a second; its layer follows its cell.
+    [Fact]
+    public void CarDrivesRoundTheTrackAndItsLayerFollows()
+    {
+        TestScene.Start("endless");
+        Transform car = GameObject.Find("Car").transform;
+        Assert.Equal(CellLayer(10), car.gameObject.layer);
+        TestScene.Frames(139);
+        Assert.Equal(-12f, car.position.x, 1);
+        Assert.Equal(-46f, car.position.z, 1);
+        Assert.Equal(CellLayer(9), car.gameObject.layer);
+        TestScene.Frames(120);
+        Assert.Equal(-50f, car.position.z, 1);
+        Assert.Equal(CellLayer(10), car.gameObject.layer);
+    }
 }
