@@ -7,11 +7,10 @@ public class LvResourceMgr
 {
     public static void Load()
     {
-        // the moving objects of the new level add themselves in their Start
+        // the new level's objects (barn, cars) add themselves in their Start
         ObjectLayerManager.gameObjects.Clear();
         ObjectLayerManager.InitColideLayer();
         ObjectLayerManager.SetIgnoreLayer();
-        ObjectLayerManager.UpdateLayer();
         SimulatorWorldController.instance.InitHideManager();
     }
 }
