@@ -37,12 +37,12 @@ public static partial class Scene
         swc.barnController = barn.AddComponent<BarnController>();
 
         // achievements 6 and 7 (treadmill, cannon) and 2 (basketball) count on them
-        NewChallengeObject("SpringMattress", worldTf, new Vector3(10f, 0f, 0f), CTVisitId.CHNALLENGE_MATTERSS, 0);
-        NewChallengeObject("SpinJumper", worldTf, new Vector3(20f, 0f, 0f), CTVisitId.ROTARY_DISK, 0);
-        NewChallengeObject("Treadmill", worldTf, new Vector3(30f, 0f, 0f), CTVisitId.CHALLENGE_TREADMILLS, 6);
-        NewChallengeObject("Cannon", worldTf, new Vector3(40f, 0f, 0f), CTVisitId.CHNALLENGE_CANNON, 7);
-        NewChallengeObject("AirConditioner", worldTf, new Vector3(50f, 0f, 0f), CTVisitId.ON_AIRCONDITION, 0);
-        swc.BasketballFrame = NewChallengeObject("BasketballFrame", worldTf, new Vector3(-10f, 0f, 0f), CTVisitId.FUTURE_STAR, 2);
+        NewChallengeObject<ChallengeObject>("SpringMattress", worldTf, new Vector3(10f, 0f, 0f), CTVisitId.CHNALLENGE_MATTERSS, 0);
+        NewChallengeObject<ChallengeObject>("SpinJumper", worldTf, new Vector3(20f, 0f, 0f), CTVisitId.ROTARY_DISK, 0);
+        NewChallengeObject<ChallengeObject>("Treadmill", worldTf, new Vector3(30f, 0f, 0f), CTVisitId.CHALLENGE_TREADMILLS, 6);
+        NewChallengeObject<ChallengeObject>("Cannon", worldTf, new Vector3(40f, 0f, 0f), CTVisitId.CHNALLENGE_CANNON, 7);
+        NewChallengeObject<ChallengeObject>("AirConditioner", worldTf, new Vector3(50f, 0f, 0f), CTVisitId.ON_AIRCONDITION, 0);
+        swc.BasketballFrame = NewChallengeObject<BasketballFrame>("BasketballFrame", worldTf, new Vector3(-10f, 0f, 0f), CTVisitId.FUTURE_STAR, 2);
         NewWorldObject("GasBucket", worldTf, new Vector3(0f, 0f, -10f), Vector3.one).AddComponent<IInteract>();
         for (int i = 0; i < 3; i++)
         {
@@ -61,9 +61,9 @@ public static partial class Scene
         swc.UIRoot3DTf = uiRoot3D.transform;
     }
 
-    static ChallengeObject NewChallengeObject(string name, Transform parent, Vector3 pot, int taskId, int achId)
+    static T NewChallengeObject<T>(string name, Transform parent, Vector3 pot, int taskId, int achId) where T : ChallengeObject
     {
-        ChallengeObject co = NewNode(name, parent, pot).gameObject.AddComponent<ChallengeObject>();
+        T co = NewNode(name, parent, pot).gameObject.AddComponent<T>();
         co.taskId = taskId;
         co.achId = achId;
         return co;

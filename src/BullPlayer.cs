@@ -10,6 +10,7 @@ public class BullPlayer
     // seconds of the current run and in the air not yet counted for the challenge
     float runTime;
     float airTime;
+    bool running;
 
     public BullPlayer(SimulatorWorldController swc)
     {
@@ -47,7 +48,19 @@ public class BullPlayer
             }
         }
         tf.position = pot;
-        runTime = dir.sqrMagnitude > 0 ? CountSeconds(CTVisitId.ALL_THE_WAY, runTime + dt) : 0;
+        if (dir.sqrMagnitude > 0)
+        {
+            runTime = CountSeconds(CTVisitId.ALL_THE_WAY, runTime + dt);
+            running = true;
+        }
+        else if (running)
+        {
+            // a stop breaks the run: its count starts again
+            ChallengeTaskManager ctm = GameInstance.Instance().TaskMgr.challengeTaskMgr;
+            ctm.CheckTaskProgress(CTVisitId.ALL_THE_WAY, -ctm.GetTask(CTVisitId.ALL_THE_WAY).CurNum);
+            runTime = 0;
+            running = false;
+        }
         airTime = bPC.IsJumping ? CountSeconds(CTVisitId.STAY_IN_AIR, airTime + dt) : airTime;
 
         // The grabbed body is carried in front of the head.

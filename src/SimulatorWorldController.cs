@@ -12,7 +12,7 @@ public class SimulatorWorldController : MonoBehaviour
 
     private JoystickHandler joystickHandler;
     public static PlayerSetting playerSetting;
-    public ChallengeObject BasketballFrame;
+    public BasketballFrame BasketballFrame;
     
     //object_interactio
     private InteractHandlerMananger interactHandlerManager;
