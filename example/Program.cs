@@ -1,5 +1,5 @@
 // The start: plays the engine's part. Arguments: "endless" or "story DIARY_ID". Then reads lines
-// from stdin: "frames N", "send OBJECT METHOD [ARG]", "screen".
+// from stdin: "frames N", "send OBJECT METHOD [ARG]", "screen"; at their end the app quits.
 using System;
 using System.IO;
 using UnityEngine;
@@ -40,5 +40,6 @@ public static class Program
                     break;
             }
         }
+        EngineHost.SendAppMessage("OnApplicationQuit");
     }
 }

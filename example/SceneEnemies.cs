@@ -121,7 +121,7 @@ public static partial class Scene
         RagdollController rC = model.gameObject.AddComponent<RagdollController>();
         GameObject hips = NewWorldObject("Hips", model, body.position + Vector3.up * hipsHeight, new Vector3(0.6f, 0.6f, 0.6f));
         hips.GetComponent<BoxCollider>().center = Vector3.zero;
-        hips.AddComponent<Rigidbody>();
+        hips.AddComponent<Rigidbody>().drag = 2f;
         hips.AddComponent<Renderer>();
         rC.rootTf = hips.transform;
         rC.characterTf = body;

@@ -28,7 +28,7 @@ public static partial class Scene
         GameObject player = NewWorldObject("Bull", worldTf, Vector3.zero, new Vector3(1.5f, 2f, 3f));
         player.tag = MTag.Player;
         player.layer = LayerMask.NameToLayer(MLayer.Player);
-        player.AddComponent<Rigidbody>();
+        player.AddComponent<Rigidbody>().isKinematic = true;   // moved by BullPlayer
         player.AddComponent<BullPlayerController>();
         player.AddComponent<JoystickHandler>();
         swc.player = player;

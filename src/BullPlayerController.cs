@@ -78,8 +78,8 @@ public class BullPlayerController : IInteract
     // The saved weapon is carried if the bull has it.
     void Start()
     {
-        Weapon weapon = GameInstance.Instance().BackpackMgr.weapons[GameData.Instance().depotData.equipedWeaponId];
-        if (weapon.IsHave)
+        Weapon weapon = GameInstance.Instance().BackpackMgr.weapons[Mathf.Max(GameData.Instance().depotData.equipedWeaponId, 0)];
+        if (weapon.IsEquiped && weapon.IsHave)
         {
             EquipWeapon(weapon.Type);
         }

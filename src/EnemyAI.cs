@@ -172,7 +172,11 @@ public class EnemyAI
         if (!attacked && stateTime >= ATTACK_HIT_TIME)
         {
             attacked = true;
-            eC.AttackPlayer();
+            // the blow lands only on a target still in reach
+            if (isTargetInAttackRegion)
+            {
+                eC.AttackPlayer();
+            }
         }
         if (stateTime >= ATTACK_TIME)
         {
@@ -266,6 +270,7 @@ public class EnemyAI
     public void OnRevive()
     {
         isChasing = false;
+        isTargetInAlertRegion = isTargetInAttackRegion = false;
         OnIdle();
     }
 

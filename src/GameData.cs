@@ -117,7 +117,7 @@ public class DepotData
 
     public int lastPlayDiaryId;
     public int lastSelectedBullId;
-    public int equipedWeaponId;
+    public int equipedWeaponId = BullPlayerController.NO_WEAPON;
     public DataRole dataRole = new DataRole();
     // Count of each weapon part by part id.
     public int[] parts = new int[PARTS_NUM];

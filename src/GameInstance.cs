@@ -98,6 +98,17 @@ public class GameInstance
                 GameInstance.Instance().DelayEventMgr.Update();
             }
         }
+
+        // the app goes to the background or quits: what was done is saved
+        void OnApplicationPause(bool paused)
+        {
+            GameData.Instance().Save();
+        }
+
+        void OnApplicationQuit()
+        {
+            GameData.Instance().Save();
+        }
     }
 
     #region state
@@ -274,6 +285,11 @@ public class GameInstance
 
     public void OnLvTaskPanelShow(LvTaskPanelManager lvTaskPanelMgr, bool fromBtn)
     {
+        // endless has no level task
+        if (IsEndlessMode())
+        {
+            return;
+        }
         ShowPanel(lvTaskPanelMgr);
     }
 

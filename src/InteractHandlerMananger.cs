@@ -33,6 +33,10 @@ public class InteractHandlerMananger
     {
         m_Message = (name + " " + action + msg).Trim();
         Debug.Log("interact: " + m_Message);
+        if (action == InteractAction.FIGHT)
+        {
+            MainPanelManager.Instance().dynamicTipWidget.AddTip(UISpriteName.MISSION_TYPE_ICON, msg.Trim());
+        }
         if (action == InteractAction.NEWDAY)
         {
             GameInstance.Instance().TaskMgr.challengeTaskMgr.CheckSpecialDayTaskFaild();

@@ -125,6 +125,10 @@ public class PeopleMoveController : MonoBehaviour
         {
             motor.Move(transform, rigidbody, walkSpeed);
         }
+        else if (rigidbody != null)
+        {
+            rigidbody.velocity = Vector3.zero;
+        }
     }
 }
 
@@ -151,10 +155,14 @@ public class PeopleMotor
     {
         Vector3 velocity = movementDirection * speed;
         velocity.y = 0;
-        tf.position += velocity * Time.deltaTime;
+        // a body is moved by the engine, else the transform here
         if (body != null)
         {
             body.velocity = velocity;
+        }
+        else
+        {
+            tf.position += velocity * Time.deltaTime;
         }
         Vector3 facing = facingDirection;
         facing.y = 0;

@@ -121,9 +121,9 @@ public class PlayPanel : MonoBehaviour
     {
         GRunningData rData = GameData.Instance().gRunningData;
         hp_Slider.value = rData.hpPercent;
-        hp_Label.text = "HP " + Mathf.CeilToInt(rData.hpPercent * 100) + "%";
+        hp_Label.text = "HP " + Mathf.CeilToInt(rData.hpPercent * 100 - 0.001f) + "%";
         hunger_Slider.value = rData.hungerPercent;
-        hunger_Label.text = "Hunger " + Mathf.CeilToInt(rData.hungerPercent * 100) + "%";
+        hunger_Label.text = "Hunger " + Mathf.CeilToInt(rData.hungerPercent * 100 - 0.001f) + "%";
         hamburger_Label.text = "x" + GameData.Instance().permanentData.hamburger;
     }
 

@@ -59,6 +59,8 @@ public static class TALSALIOUtil
         GameObject effect = Object.Instantiate(effect_Prefab) as GameObject;
         effect.transform.position = pot;
         effect.transform.rotation = owner.transform.rotation;
+        // gone once it has played
+        Object.Destroy(effect, 2f);
         return effect;
     }
 

@@ -15,6 +15,7 @@ public class WorldController : MonoBehaviour
 
     public void OnStart()
     {
+        GameInstance.Instance().OnBack();
         GameInstance.Instance().Resume();
     }
 

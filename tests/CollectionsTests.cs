@@ -97,22 +97,26 @@ public class CollectionsTests
     public void J10_EquippingAWeaponSavesItsId()
     {
         TestScene.Start("endless");
-        GameData.Instance().depotData.parts[2] = 5; // enough to build weapon 2
+        GameData.Instance().depotData.parts[0] = 3; // enough to build weapon 0; a fresh save has none equipped
         SimulatorWorldController.instance.OnBag();
         TestScene.Frames(5);
-        WeaponItem row = GameObject.Find("WeaponItem2").GetComponent<WeaponItem>();
+        WeaponItem row = GameObject.Find("WeaponItem0").GetComponent<WeaponItem>();
         Assert.True(row.equipBtn.isEnabled);
         Assert.False(GameObject.Find("WeaponItem3").GetComponent<WeaponItem>().equipBtn.isEnabled);
         Assert.False(MainPanelManager.Instance().packBag_Sprite.gameObject.activeSelf);
 
-        Scene.Send("WeaponItem2", "OnEquip", null);
+        Scene.Send("WeaponItem0", "OnEquip", null);
 
-        Assert.Equal(2, GameData.Instance().depotData.equipedWeaponId);
+        Assert.Equal(0, GameData.Instance().depotData.equipedWeaponId);
         Assert.False(row.equipBtn.isEnabled);
         Assert.Equal("EQUIPPED", row.equipLabel.text);
         Scene.Send("BackpackPanel", "OnHide", null);
         TestScene.Frames(5);
         Assert.True(MainPanelManager.Instance().packBag_Sprite.gameObject.activeSelf);
+        UILabel talk = SimulatorWorldController.instance.InfPanelManager.talkingDlgMgr.talk_Label;
+        talk.text = "";
+        Scene.Send("SimulatorWorld", "OnPower", null);   // fired in the same run
+        Assert.NotEqual("", talk.text);
     }
 
     [Fact]
@@ -232,6 +236,9 @@ public class CollectionsTests
         TestScene.Frames(10);
         Assert.Equal(2, GameData.Instance().depotData.lastSelectedBullId);
         Assert.Equal(MenuPanelManager.BULL_PRICES[2].ToString(), MenuPanelManager.Instance().bullPrice_Label.text);
+        EngineHost.SendAppMessage("OnApplicationQuit");   // quit from the menu: saved
+        typeof(GameData).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        Assert.Equal(2, GameData.Instance().depotData.lastSelectedBullId);
     }
 
     [Fact]

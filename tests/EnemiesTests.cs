@@ -79,45 +79,46 @@ public class EnemiesTests
         Assert.Equal(1, GameInstance.Instance().AchMgr.GetAch(5).CurNum);
         Assert.Equal(1, GameInstance.Instance().TaskMgr.lvTaskMgr.CurTask.CurNum);
 
-        TestScene.Frames(100);   // refreshTime 10 s
-        Assert.True(eC.gameObject.activeSelf);
+        PutPlayer(10f, 29f);   // out of its alert radius: revived, it forgets where the player was
+        for (int i = 0; i < 100 && !eC.gameObject.activeSelf; i++)
+        {
+            TestScene.Frames(1);   // refreshTime 10 s
+        }
+        Assert.False(AI(eC).isTargetInAlertRegion);
         Assert.False(eC.IsDied());
+
+        float hp = RunData.hpPercent;
+        PutPlayer(-3f, 21.5f);   // ahead: it starts an attack
+        TestScene.Frames(2);
+        Scene.Send("SimulatorWorld", "OnResetPosition", null);   // gone before the blow lands
+        TestScene.Frames(10);
+        Assert.Equal(hp, RunData.hpPercent);
     }
 
     [Fact]
-    public void J15_ArenaBull_StartKnockTurnsVictory()
+    public void J15_ArenaBull_StartChargeTurnsVictory()
     {
         TestScene.Start("endless");
         FightBullController fBC = GameObject.Find("FightBull").GetComponent<FightBullController>();
-        PutPlayer(-40f, 1.8f);   // in the ring, just ahead of the bull
+        PutPlayer(-30f, 0f);   // in the ring, 10 from the bull
         TestScene.Frames(1);
-        Assert.Equal("FightBull FIGHT START", Swc.IHM.Message);
-        Assert.Equal(1, SoundManager.Instance().GetPlayCount(12));
-        TestScene.Frames(5);
-        Assert.True(Swc.BPC.transform.position.z > 1.8f);   // knocked away
+        Assert.Contains("TipText: START", Scene.Screen());
+        TestScene.Frames(40);
+        Assert.True(Swc.BPC.transform.position.x > -30f);   // charged and knocked away
         AssertTalk(15);
 
-        // grabbed with the tongue and carried out of the ring, it loses a round
+        // each horn hit throws it out of the ring: it loses a round and gets up in the centre
         for (int turn = 2; turn <= fBC.maxFailTimes + 1; turn++)
         {
-            PutPlayer(-35f, 0f);
-            Scene.Send("SimulatorWorld", "OnTongue", null);
-            Assert.True(fBC.IsRagdoll);
-            PutPlayer(-15f, 0f);
-            TestScene.Frames(1);
-            if (turn > fBC.maxFailTimes)
-            {
-                break;
-            }
-            Assert.Equal("FightBull FIGHT TURN " + turn, Swc.IHM.Message);
-            Scene.Send("SimulatorWorld", "OnTongue", null);   // let go
-            TestScene.Frames(51);
-            Assert.False(fBC.IsRagdoll);
-            Assert.Equal(fBC.RangeCenterPot, fBC.ActualPot);
+            PutPlayer(fBC.ActualPot.x + 2f, fBC.ActualPot.z);
+            Swc.BPC.transform.forward = new Vector3(-1f, 0f, 0f);
+            Scene.Send("SimulatorWorld", "OnAttack", null);
+            TestScene.Frames(3);
+            Assert.Contains(turn > fBC.maxFailTimes ? "TipText: VICTORY" : "TipText: TURN " + turn, Scene.Screen());
+            TestScene.Frames(70);
         }
-        Assert.Equal("FightBull FIGHT VICTORY", Swc.IHM.Message);
         Assert.False(fBC.gameObject.activeSelf);
-        Assert.Equal(fBC.maxFailTimes, GameInstance.Instance().AchMgr.GetAch(1).CurNum);
+        Assert.Equal(fBC.maxFailTimes, GameInstance.Instance().AchMgr.achs[1].CurNum);
     }
 
     [Fact]

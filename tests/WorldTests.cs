@@ -73,6 +73,7 @@ public class WorldTests
     public void J4_FoodEatsOneHamburgerAndBagOpensTheBackpack()
     {
         TestScene.Start("endless");
+        Scene.Send("SimulatorWorld", "OnLvTaskShow", null);   // endless has no level task
         GameData.Instance().permanentData.hamburger = 1;
         RData.hpPercent = 0.5f;
         RData.hungerPercent = 0.2f;

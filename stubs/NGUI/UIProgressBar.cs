@@ -1,10 +1,10 @@
 // NGUI stand-in: see README.md.
 using UnityEngine;
 
-/// A bar filled to value (0..1).
+/// A bar filled to value (0..1), full at first.
 public class UIProgressBar : MonoBehaviour
 {
-    private float m_Value;
+    private float m_Value = 1f;
 
     public float value
     {

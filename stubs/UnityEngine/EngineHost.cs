@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         internal static List<GameObject> s_Objects = new List<GameObject>();   // every live GameObject, in creation order
         internal static List<Object> s_ToDestroy = new List<Object>();
+        internal static Dictionary<Object, float> s_DestroyIn = new Dictionary<Object, float>();
         internal static Dictionary<string, Object> s_Assets = new Dictionary<string, Object>();
         internal static Dictionary<string, Action> s_Scenes = new Dictionary<string, Action>();
         internal static string[] s_Layers = new string[0];
@@ -24,6 +25,7 @@ namespace UnityEngine
             foreach (GameObject go in s_Objects) MarkDestroyed(go);
             s_Objects.Clear();
             s_ToDestroy.Clear();
+            s_DestroyIn.Clear();
             s_Assets.Clear();
             s_Scenes.Clear();
             s_Layers = new string[0];
@@ -61,9 +63,10 @@ namespace UnityEngine
             s_Scenes[name] = build;
         }
 
-        /// Runs one frame of deltaTime seconds: Start where due, then Update, FixedUpdate,
-        /// LateUpdate on every active behaviour, then the destroys of the frame. Behaviours that
-        /// become active during the frame start in the next one.
+        /// Runs one frame of deltaTime seconds: Start where due, then Update, FixedUpdate, the
+        /// rigid bodies' step, LateUpdate on every active behaviour, then the destroys of the frame
+        /// (and those whose delay ran out). Behaviours that become active during the frame start
+        /// in the next one.
         public static void Frame(float deltaTime = 0.1f)
         {
             Time.deltaTime = deltaTime;
@@ -87,14 +90,35 @@ namespace UnityEngine
             }
             foreach (string message in new[] { "Update", "FixedUpdate", "LateUpdate" })
             {
+                if (message == "LateUpdate") Rigidbody.Step(deltaTime);
                 foreach (MonoBehaviour b in live)
                 {
                     if (Runs(b) && b.m_Started) Call(b, message);
                 }
             }
+            foreach (Object o in new List<Object>(s_DestroyIn.Keys))
+            {
+                if ((s_DestroyIn[o] -= deltaTime) > 0f) continue;
+                s_DestroyIn.Remove(o);
+                s_ToDestroy.Add(o);
+            }
             List<Object> doomed = new List<Object>(s_ToDestroy);
             s_ToDestroy.Clear();
             foreach (Object o in doomed) DestroyNow(o);
+        }
+
+        /// The app pauses ("OnApplicationPause", true/false) or quits ("OnApplicationQuit"): the
+        /// message goes to every awake behaviour of the active objects.
+        public static void SendAppMessage(string message, object value = null)
+        {
+            foreach (GameObject go in s_Objects.ToArray())
+            {
+                if (!go.activeInHierarchy) continue;
+                foreach (Component c in go.m_Components.ToArray())
+                {
+                    if (c is MonoBehaviour && ((MonoBehaviour)c).m_Awoken) Call(c, message, value, value != null);
+                }
+            }
         }
 
         static bool Runs(MonoBehaviour b)

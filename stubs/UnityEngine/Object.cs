@@ -36,6 +36,12 @@ namespace UnityEngine
             if (obj != null) EngineHost.s_ToDestroy.Add(obj);
         }
 
+        /// Destroys the object at the end of the frame in which t seconds have passed.
+        public static void Destroy(Object obj, float t)
+        {
+            if (obj != null) EngineHost.s_DestroyIn[obj] = t;
+        }
+
         /// Keeps the object's root across Application.LoadLevel.
         public static void DontDestroyOnLoad(Object obj)
         {

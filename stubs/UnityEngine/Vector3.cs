@@ -32,9 +32,10 @@ namespace UnityEngine
         }
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
-        /// Angle in degrees (0..180) between two directions.
+        /// Angle in degrees (0..180) between two directions; 0 if one is zero.
         public static float Angle(Vector3 from, Vector3 to)
         {
+            if (from.sqrMagnitude * to.sqrMagnitude < 1e-15f) return 0f;
             float d = Mathf.Clamp(Dot(from.normalized, to.normalized), -1f, 1f);
             return (float)Math.Acos(d) * Mathf.Rad2Deg;
         }
