@@ -147,7 +147,6 @@ public static partial class Scene
             p.partsLabels[i] = NewLabel(p.parts[i].gameObject, "PartsNum" + (i + 1), "");
             UISprite starBg = NewSprite(starsInRetry ? p.retry.gameObject : go, "StarBg" + i, "star_bg");
             p.stars[i] = NewSprite(starBg.gameObject, "Star" + i, "star_icon");
-            p.stars[i].gameObject.SetActive(false);
         }
         p.dsp = NewLabel(p.start.gameObject, "DiaryDsp", "");
         NewButton(p.start.gameObject, "StartBtn", "START");

@@ -91,6 +91,11 @@ public class DiaryItem : MonoBehaviour
 
         M3DUtil.SetItemVisible(timeLine_Sprite, true, false);
         M3DUtil.SetItemVisible(timePoint_Sprite, true, false);
+        // the panel's show made every star visible: the tutorial has none
+        for(int i = 0; i < 3; i++)
+        {
+            M3DUtil.SetItemVisible(start_Sprites[i], false, false);
+        }
     }
 
     private void UpdateUI_Mode(Diary diary)

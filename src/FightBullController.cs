@@ -159,6 +159,11 @@ public class FightBullController : IInteract
 
 	void FixedUpdate ()
 	{
+		// paused, it stands as it does in Update
+		if (GameInstance.Instance ().IsPause ()) {
+			rigidbody.velocity = rigidbody.angularVelocity = Vector3.zero;
+			return;
+		}
 		UpdateDriveForce ();
 	}
 	
