@@ -1,5 +1,6 @@
 // The start: plays the engine's part. Arguments: "endless" or "story DIARY_ID", then an optional
-// device tier "low" or "worst". Then reads lines from stdin: "frames N", "send OBJECT METHOD [ARG]", "screen".
+// device tier "low" or "worst". Then reads lines from stdin: "frames N", "send OBJECT METHOD [ARG]",
+// "screen"; at their end the app quits.
 using System;
 using System.IO;
 using UnityEngine;
@@ -42,5 +43,6 @@ public static class Program
                     break;
             }
         }
+        EngineHost.SendAppMessage("OnApplicationQuit");
     }
 }

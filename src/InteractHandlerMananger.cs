@@ -23,6 +23,10 @@ public class InteractHandlerMananger
     public void OnInteract(string name, InteractAction action, string msg)
     {
         Debug.Log(("interact: " + name + " " + action + msg).Trim());
+        if (action == InteractAction.FIGHT)
+        {
+            MainPanelManager.Instance().dynamicTipWidget.AddTip(UISpriteName.MISSION_TYPE_ICON, msg.Trim());
+        }
         if (action == InteractAction.NEWDAY)
         {
             GameInstance.Instance().TaskMgr.challengeTaskMgr.CheckSpecialDayTaskFaild();
