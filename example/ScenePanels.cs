@@ -11,7 +11,7 @@ public static partial class Scene
         EngineHost.RegisterPrefab("UI/DailyTaskPanel", NewScrollPanel<DailyTaskPanelManager>("DailyTaskPanel", "DAILY TASKS"));
         EngineHost.RegisterPrefab("UI/SlotItem", NewSlotItem());
         GameObject slot = NewScrollPanel<SlotPanelManager>("SlotPanel", "LUCKY SLOT");
-        NewButton(slot, "SlotSpin", "SPIN " + SlotPanelManager.SPIN_COST);
+        NewButton(slot, "SlotSpin", "SPIN " + SlotPanelManager.SPIN_COST, slot, "OnSpin");
         EngineHost.RegisterPrefab("UI/SlotPanel", slot);
         EngineHost.RegisterPrefab("UI/ShopItem", NewShopItem());
         EngineHost.RegisterPrefab("UI/ShopPanel", NewScrollPanel<ShopPanelManager>("ShopPanel", "SHOP"));
@@ -271,7 +271,7 @@ public static partial class Scene
         item.icon_Sprite = NewSprite(go, "ShopIcon", "");
         item.num_Label = NewLabel(go, "ShopNum", "");
         item.price_Label = NewLabel(go, "ShopPrice", "");
-        NewButton(go, "ShopBuy", "BUY");
+        NewButton(go, "ShopBuy", "BUY", go, "OnBuy");
         return go;
     }
 

@@ -110,8 +110,8 @@ public class PanelsTests
         PermanentData pd = GameData.Instance().permanentData;
         pd.coinNum = SlotPanelManager.SPIN_COST;
         Scene.Send("MenuPanel", "OnSlot", null);
-        Scene.Send("SlotPanel", "OnSpin", null);
-        Scene.Send("SlotPanel", "OnSpin", null);
+        Scene.Send("SlotSpin", "OnClick", null);
+        Scene.Send("SlotSpin", "OnClick", null);
         Assert.Equal(0, pd.coinNum);
         Assert.Equal(3, pd.gemNum);
         Assert.NotNull(GameObject.Find("SlotLight"));
@@ -128,8 +128,8 @@ public class PanelsTests
         PermanentData pd = GameData.Instance().permanentData;
         pd.coinNum = 500;
         Scene.Send("SimulatorWorld", "OnShop_Food", null);
-        Scene.Send("ShopItem1", "OnBuy", null);   // 5 for 450
-        Scene.Send("ShopItem1", "OnBuy", null);
+        Scene.Send("ShopItem1/ShopBuy", "OnClick", null);   // 5 for 450
+        Scene.Send("ShopItem1/ShopBuy", "OnClick", null);
         Assert.Equal(50, pd.coinNum);
         Assert.Equal(8, pd.hamburger);
         Assert.Contains("Hamburger: x8", Scene.Screen());
