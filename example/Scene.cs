@@ -124,7 +124,8 @@ public static partial class Scene
         }
     }
 
-    /// What a player would see: each active label's text and sprite's name, with a scale or fill other than 1.
+    /// What a player would see: each active label's text and sprite's name, with a scale or fill other than 1,
+    /// and where each active scroll view stands.
     public static string Screen()
     {
         System.Text.StringBuilder sb = new System.Text.StringBuilder();
@@ -136,6 +137,10 @@ public static partial class Scene
         foreach (UISprite sprite in Object.FindObjectsOfType<UISprite>())
         {
             sb.AppendLine(sprite.name + " [" + sprite.spriteName + "]" + (sprite.fillAmount < 1f ? " fill " + sprite.fillAmount.ToString("0.00") : ""));
+        }
+        foreach (UIScrollView view in Object.FindObjectsOfType<UIScrollView>())
+        {
+            sb.AppendLine(view.name + " at " + view.transform.localPosition);
         }
         return sb.ToString();
     }

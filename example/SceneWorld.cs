@@ -48,7 +48,7 @@ public static partial class Scene
         {
             GameObject crate = NewWorldObject("Crate" + i, worldTf, new Vector3(-10f - 3f * i, 0f, -10f), Vector3.one);
             crate.AddComponent<IInteract>();
-            crate.AddComponent<Rigidbody>();
+            crate.AddComponent<Rigidbody>().drag = 2f;
         }
 
         GameObject lvEditor = new GameObject("LvEditor");

@@ -105,12 +105,12 @@ public class GameInstance
         // the app goes to the background or quits: what was done is saved
         void OnApplicationPause(bool paused)
         {
-            GameData.Instance().Save();
+            GameInstance.Instance().SaveGame();
         }
 
         void OnApplicationQuit()
         {
-            GameData.Instance().Save();
+            GameInstance.Instance().SaveGame();
         }
     }
 

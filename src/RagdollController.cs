@@ -2,9 +2,10 @@ using UnityEngine;
 
 /// <summary>
 /// Sits on a character's model beside its Animation and RagdollSmothToAnimation. Open: the bones'
-/// rigidbodies go free and the animation stops, so the body falls. Close: the character stands up
-/// where its body lies, the bones are held again, their pose is stored and the clip blends in from
-/// it; the smoother reports when the blend is over.
+/// rigidbodies go free, the character's own is held and the animation stops, so the body falls.
+/// Close: the character stands up where its body lies, the bones are held again, its own body is
+/// let go, the bones' pose is stored and the clip blends in from it; the smoother reports when the
+/// blend is over.
 /// </summary>
 public class RagdollController : MonoBehaviour
 {
@@ -49,12 +50,24 @@ public class RagdollController : MonoBehaviour
         }
     }
 
+    // the character's own body, where it has one, is held while its bones are free
+    void HoldCharacter(bool hold)
+    {
+        Rigidbody body = characterTf.rigidbody;
+        if (body != null)
+        {
+            body.isKinematic = hold;
+            body.velocity = Vector3.zero;
+        }
+    }
+
     public void OpenRagdoll()
     {
         isRagdoll = true;
         isBlending = false;
         animation.Stop();
         SetBonesFree(true);
+        HoldCharacter(true);
     }
 
     /// Holds the bones where they lie and blends to the clip over the given seconds.
@@ -69,6 +82,7 @@ public class RagdollController : MonoBehaviour
         characterTf.position = pot;
         rootTf.position = bodyPot;
         SetBonesFree(false);
+        HoldCharacter(false);
         smoth.UpdateBoneImmeditaly(rootTf);
         smoth.CrossFadeAnim(aniName, overSeconds);
         if (smoth.IsSmoothFromRagollOver)

@@ -54,14 +54,18 @@ public static class TALSALIOUtil
     /// <summary>
     /// A copy of the effect prefab at a world point, facing as the owner does.
     /// </summary>
-    public static GameObject AddEffect_World(GameObject owner, GameObject effect_Prefab, Vector3 pot)
+    public static void AddEffect_World(GameObject owner, GameObject effect_Prefab, Vector3 pot)
     {
+        // the weakest tier loads no effects
+        if (effect_Prefab == null)
+        {
+            return;
+        }
         GameObject effect = Object.Instantiate(effect_Prefab) as GameObject;
         effect.transform.position = pot;
         effect.transform.rotation = owner.transform.rotation;
         // gone once it has played
         Object.Destroy(effect, 2f);
-        return effect;
     }
 
     public static void InitLocalTf(Transform tf)

@@ -134,11 +134,13 @@ public class EnemiesTests
         Assert.True(rC.IsRagdoll);
         Assert.False(rC.animation.isPlaying);
         Assert.False(rC.rootTf.rigidbody.isKinematic);
+        Assert.True(eC.rigidbody.isKinematic);   // its own body stays where it fell
         spine.localPosition = rest + new Vector3(0.5f, -0.3f, 0f);   // where the fall left it
 
         TestScene.Frames((int)(EnemyAI.RAGDOLL_TIME / 0.1f) + 1);
         Assert.False(rC.IsRagdoll);
         Assert.True(rC.rootTf.rigidbody.isKinematic);
+        Assert.False(eC.rigidbody.isKinematic);
         Assert.True(rC.animation.IsPlaying("idle"));
         Assert.True(rC.IsBlending);
 
@@ -259,6 +261,23 @@ public class EnemiesTests
         Assert.Equal(2, RunData.hurt);
         Assert.Contains("NumEffect: -2", Scene.Screen());
         Assert.False(eC.IsDied());
+    }
+
+    // J26: the weakest tier loads no effects; a blow still lands, with none placed.
+    [Fact]
+    public void WeakestTierBlowPlacesNoEffect()
+    {
+        PerformanceUtil.IsWorstConfigure = true;
+        try
+        {
+            StartInRegion();
+            FindEnemy("EnemyClose").OnAttacked(Swc.BPC.transform, Vector3.forward, 1f, 5f, AttackEffect.NONE);
+            Assert.Equal(5, RunData.hurt);
+        }
+        finally
+        {
+            PerformanceUtil.IsWorstConfigure = false;
+        }
     }
 
     [Fact]

@@ -12,7 +12,7 @@ public class TasksTests
         return GameInstance.Instance().TaskMgr.challengeTaskMgr;
     }
 
-    // J5: a finished challenge task pays its coins and exp once, after the delay; the next draw differs.
+    // J5: a finished challenge task pays its coins and exp once, after the delay; the next draw differs and is saved on quit.
     [Fact]
     public void ChallengeTaskRewardsOnceAndNextDrawDiffers()
     {
@@ -31,6 +31,8 @@ public class TasksTests
         Assert.Equal(coins + task.AddCoin, gd.permanentData.coinNum);
         Assert.Equal(exp + task.AddExp, gd.depotData.dataRole.exp);
         Assert.NotEqual(task.m_Id, Ctm().CurTask.m_Id);
+        EngineHost.SendAppMessage("OnApplicationQuit");   // the quit saves the task now drawn
+        Assert.Same(Ctm().GetCurTaskRecord(), gd.depotData.curTaskRecord);
         Assert.Equal(1, GameInstance.Instance().TaskMgr.dailyTaskMgr.GetTask(DTVisitId.COMPLISH_TASK).CurNum);
     }
 

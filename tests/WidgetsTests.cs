@@ -108,7 +108,7 @@ public class WidgetsTests
         Assert.True(pause.OnShow());
     }
 
-    // J23: the menu's daily task button pulses while its tip shows (a press holds it) and stops once claimed;
+    // J23: the menu's daily task button pulses while its tip shows (a press holds it) and stops at its own size once claimed;
     // J7: its panel opens on the row to claim.
     [Fact]
     public void J23_MenuButtonPulsesWhileItsTipShows()
@@ -133,9 +133,8 @@ public class WidgetsTests
         Assert.Equal(302f, GameObject.Find("DailyTaskPanel/ScrollView").GetComponent<SpringPanel>().target.y);
         TestScene.Frames(5);
         Scene.Send("DailyTaskItem3/TaskClaim", "OnClick", null);
-        held = btn.localScale.x;
         TestScene.Frames(1);
-        Assert.Equal(held, btn.localScale.x);
+        Assert.Equal(1f, btn.localScale.x);
     }
 
     // J24: an attack click disables the button while its mask fills over the 1 s cool-down.
