@@ -156,7 +156,7 @@ public class CTaskPanelManager : MonoBehaviour
     {
         // Snaps to the hidden position without tweening.
         relative_Left = 10;
-        relative_Right = 374;
+        relative_Right = 284;
 
         bg.leftAnchor.absolute = (int)relative_Left;
         bg.rightAnchor.absolute = (int)relative_Right;

@@ -422,7 +422,7 @@ public class EnemyController : HumanController
 		TALSALIOUtil.AddEffect_World (gameObject, ResourceMgr.Instance ().attackEffect_Prefab, ActualCenter);
 		
 		//show nums
-		if (damage > 0) {
+		if ((int)damage > 0) {
 			// Fractions are truncated, so a damage of 0.5 adds nothing to the hurt total and shows
 			// no number.
 			ShowNumEffect_Damage ((int)damage, 0f);

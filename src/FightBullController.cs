@@ -406,10 +406,9 @@ public class FightBullController : IInteract
 		targetVector = targetPot - ActualPot;
 		targetVector.y = 0;
 		
-		// An attack needs the player within 2 units and the facing direction inside a 100 degree
-		// view field.
+		// An attack needs the player within 2 units and inside the bull's 100 degree view field.
 		if (targetVector.sqrMagnitude < toTargetMaxDst * toTargetMaxDst
-		    && TALSALIOUtil.IsInViewFeild (transform.forward, facingDirection, 100)) {
+		    && TALSALIOUtil.IsInViewFeild (transform.forward, targetVector, 100)) {
 			
 			if (!attacked) {
 				OnAttack ();
